@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CharacterInput : MonoBehaviour
+{
+    public bool SyncPos = true;
+    public GameObject InteriorCam;
+}

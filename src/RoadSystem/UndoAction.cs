@@ -1,0 +1,4 @@
+namespace RoadSystem
+{
+    public delegate void UndoAction(Block b);
+}

@@ -1,0 +1,33 @@
+// Stand-in for HSV Picker (the picker's current colour and its change event; HexRGB's hex text)
+using UnityEngine;
+using UnityEngine.Events;
+
+public class HSVPicker : MonoBehaviour
+{
+    [System.Serializable]
+    public class ColorChangedEvent : UnityEvent<Color> { }
+
+    public Color currentColor = Color.white;
+    public ColorChangedEvent onValueChanged = new ColorChangedEvent();
+
+    public void AssignColor(Color color)
+    {
+        currentColor = color;
+        onValueChanged.Invoke(color);
+    }
+
+    // The picker's hex text field: "#RRGGBB" typed in.
+    public void AssignHex(string hex)
+    {
+        int v = System.Convert.ToInt32(hex.TrimStart('#'), 16);
+        AssignColor(new Color((v >> 16 & 255) / 255f, (v >> 8 & 255) / 255f, (v & 255) / 255f));
+    }
+}
+
+public static class HexRGB
+{
+    // "#RRGGBB", upper-case hex, each channel rounded from 0..1 to 0..255
+    public static string ColorToHex(Color color) => "#" + Hex(color.r) + Hex(color.g) + Hex(color.b);
+
+    static string Hex(float v) => Mathf.RoundToInt(Mathf.Clamp01(v) * 255).ToString("X2");
+}

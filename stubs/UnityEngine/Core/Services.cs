@@ -1,0 +1,251 @@
+// Stand-in for Unity's static services: Time, Input, Debug, Random, PlayerPrefs, Resources, Application, Screen, attributes.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        internal static double now, real;
+        public static float time => (float)now;
+        public static float unscaledTime => (float)real;
+        public static float realtimeSinceStartup => (float)real;
+        public static float deltaTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float timeScale { get; set; } = 1f;
+        public static int frameCount { get; private set; }
+
+        internal static void Reset()
+        {
+            now = real = 0;
+            deltaTime = unscaledDeltaTime = 0f;
+            timeScale = 1f;
+            frameCount = 0;
+        }
+
+        internal static void Advance(float dt)
+        {
+            unscaledDeltaTime = dt;
+            deltaTime = dt * timeScale;
+            now += deltaTime;
+            real += dt;
+            frameCount++;
+        }
+    }
+
+    public enum KeyCode
+    {
+        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        UpArrow = 273, DownArrow, RightArrow, LeftArrow, LeftShift = 304, Mouse0 = 323,
+        Joystick1Button0 = 350, Joystick1Button1 = 351
+    }
+
+    public static class Input
+    {
+        internal static HashSet<KeyCode> down = new HashSet<KeyCode>(), next = new HashSet<KeyCode>();
+        internal static Dictionary<string, float> axes = new Dictionary<string, float>();
+
+        internal static void Reset()
+        {
+            down.Clear();
+            next.Clear();
+            axes.Clear();
+        }
+
+        internal static void Advance()
+        {
+            (down, next) = (next, down);
+            next.Clear();
+        }
+
+        public static bool GetKey(KeyCode key) => down.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => down.Contains(key);
+        public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0f;
+        public static float GetAxisRaw(string axisName) => GetAxis(axisName);
+        public static bool GetMouseButton(int button) => Host.MouseButtons[button];
+        public static Vector3 mousePosition => Host.MousePosition;
+    }
+
+    public static class Debug
+    {
+        static string Text(object m) => m == null ? "Null" : m.ToString();
+        public static void Log(object message, Object context = null) => Host.Log?.Invoke(Text(message));
+        public static void LogWarning(object message, Object context = null) => Host.Log?.Invoke("Warning: " + Text(message));
+        public static void LogError(object message, Object context = null) => Host.Log?.Invoke("Error: " + Text(message));
+        public static void LogException(Exception e) =>
+            Host.Log?.Invoke("Exception: " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n')[0].Trim());
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color = default) { }
+    }
+
+    public static class Random
+    {
+        internal static System.Random rng = new System.Random(0);
+        public static int Range(int min, int max) => max > min ? rng.Next(min, max) : min;
+        public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
+        public static float value => (float)rng.NextDouble();
+    }
+
+    // Saved values live in a JSON file (written on every change) or only in memory when the path is null.
+    public static class PlayerPrefs
+    {
+        static Dictionary<string, object> store = new Dictionary<string, object>();
+        static string file;
+
+        internal static void Open(string path)
+        {
+            file = path;
+            store = new Dictionary<string, object>();
+            if (path == null || !File.Exists(path)) return;
+            foreach (JProperty p in JObject.Parse(File.ReadAllText(path)).Properties())
+                store[p.Name] = p.Value.Type == JTokenType.Integer ? (int)p.Value
+                    : p.Value.Type == JTokenType.Float ? (float)p.Value : (object)(string)p.Value;
+        }
+
+        static void Put(string key, object value)
+        {
+            store[key] = value;
+            Save();
+        }
+
+        public static void Save()
+        {
+            if (file != null) File.WriteAllText(file, JsonConvert.SerializeObject(store, Formatting.Indented));
+        }
+
+        public static int GetInt(string key, int defaultValue = 0) => store.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
+        public static float GetFloat(string key, float defaultValue = 0f) => store.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
+        public static string GetString(string key, string defaultValue = "") => store.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
+        public static void SetInt(string key, int value) => Put(key, value);
+        public static void SetFloat(string key, float value) => Put(key, value);
+        public static void SetString(string key, string value) => Put(key, value);
+        public static bool HasKey(string key) => store.ContainsKey(key);
+        public static void DeleteKey(string key)
+        {
+            store.Remove(key);
+            Save();
+        }
+        public static void DeleteAll()
+        {
+            store.Clear();
+            Save();
+        }
+    }
+
+    public static class Resources
+    {
+        public static Object Load(string path) => Host.assets.TryGetValue(path, out Object o) ? o : null;
+        public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            Object o = Load(path);
+            if (o is GameObject g && typeof(Component).IsAssignableFrom(systemTypeInstance)) return g.GetComponent(systemTypeInstance);
+            return systemTypeInstance.IsInstanceOfType(o) ? o : null;
+        }
+        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true, progress = 1f };
+    }
+
+    public static class Application
+    {
+        public static string loadedLevelName => SceneManager.GetActiveScene().name;
+        public static void LoadLevel(string name) => SceneManager.LoadScene(name);
+        public static void OpenURL(string url) => Host.Log?.Invoke("OpenURL: " + url);
+    }
+
+    public static class Screen
+    {
+        public static int width => 1280;
+        public static int height => 720;
+    }
+
+    public class SerializeField : Attribute { }
+    public class HideInInspector : Attribute { }
+    public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
+    public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
+    public class SpaceAttribute : Attribute { public SpaceAttribute(float height = 8f) { } }
+    public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
+    public class TextAreaAttribute : Attribute { }
+    public class ExecuteInEditMode : Attribute { }
+    public class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
+    public class RequireComponent : Attribute
+    {
+        internal Type[] types;
+        public RequireComponent(Type type) { types = new[] { type }; }
+        public RequireComponent(Type type, Type type2) { types = new[] { type, type2 }; }
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode { Single, Additive }
+
+    public struct Scene
+    {
+        public string name { get; internal set; }
+        public string path => name;
+    }
+
+    // Loading clears the scene (DontDestroyOnLoad roots stay), builds the registered scene, then raises sceneLoaded.
+    public static class SceneManager
+    {
+        static string active = "";
+        static (string name, AsyncOperation op, int frame)? pending;
+        public static event Action<Scene, LoadSceneMode> sceneLoaded;
+
+        internal static void Reset()
+        {
+            active = "";
+            pending = null;
+            sceneLoaded = null;
+        }
+
+        public static Scene GetActiveScene() => new Scene { name = active };
+        public static Scene GetSceneAt(int index) => GetActiveScene();
+
+        static bool Known(string name)
+        {
+            if (Host.scenes.ContainsKey(name)) return true;
+            Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings.");
+            return false;
+        }
+
+        public static void LoadScene(string sceneName)
+        {
+            if (!Known(sceneName)) return;
+            foreach (GameObject g in Host.objects.ToArray())
+                if (!g.dead && g.transform.parent == null && !g.keep && !g.asset) Host.Kill(g);
+            Host.objects.RemoveAll(g => g.dead);
+            Host.behaviours.RemoveAll(b => b.dead);
+            active = sceneName;
+            Host.Build(Host.scenes[sceneName]);
+            sceneLoaded?.Invoke(GetActiveScene(), LoadSceneMode.Single);
+        }
+
+        public static AsyncOperation LoadSceneAsync(string sceneName)
+        {
+            if (!Known(sceneName)) return null;
+            var op = new AsyncOperation();
+            pending = (sceneName, op, Time.frameCount);
+            return op;
+        }
+
+        internal static void Tick()
+        {
+            if (pending == null || Time.frameCount <= pending.Value.frame) return;
+            AsyncOperation op = pending.Value.op;
+            string name = pending.Value.name;
+            pending = null;
+            LoadScene(name);
+            op.isDone = true;
+            op.progress = 1f;
+        }
+    }
+}

@@ -1,0 +1,172 @@
+// Stand-in for Unity's physics: colliders and rigidbodies as data, box ray casts, host-delivered contacts.
+namespace UnityEngine
+{
+    public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
+
+    public class Rigidbody : Component
+    {
+        public Vector3 velocity;
+        public float mass = 1f;
+        public bool isKinematic, useGravity = true, detectCollisions = true;
+        public RigidbodyInterpolation interpolation;
+    }
+
+    // A collider's box: its size (or radius) around its centre, scaled by the object's world scale.
+    public class Collider : Component
+    {
+        public bool enabled = true, isTrigger;
+
+        internal virtual Vector3 Size => Vector3.one;
+        internal virtual Vector3 Center => Vector3.zero;
+
+        internal void Box(out Vector3 center, out Vector3 half)
+        {
+            center = transform.TransformPoint(Center);
+            Vector3 s = Vector3.Scale(Size, transform.lossyScale) * 0.5f;
+            half = new Vector3(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z));
+        }
+
+        public Bounds bounds
+        {
+            get
+            {
+                Box(out Vector3 c, out Vector3 h);
+                return new Bounds(c, h * 2f);
+            }
+        }
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center, size = Vector3.one;
+        internal override Vector3 Size => size;
+        internal override Vector3 Center => center;
+    }
+
+    public class SphereCollider : Collider
+    {
+        public Vector3 center;
+        public float radius = 0.5f;
+        internal override Vector3 Size => Vector3.one * (2f * radius);
+        internal override Vector3 Center => center;
+    }
+
+    public class CapsuleCollider : Collider
+    {
+        public Vector3 center;
+        public float radius = 0.5f, height = 2f;
+        internal override Vector3 Size => new Vector3(2f * radius, Mathf.Max(height, 2f * radius), 2f * radius);
+        internal override Vector3 Center => center;
+    }
+
+    public class MeshCollider : Collider
+    {
+        public Mesh sharedMesh;
+        public bool convex;
+    }
+
+    public class WheelCollider : Collider
+    {
+        public Vector3 center;
+        public float radius = 0.5f, suspensionDistance = 0.3f;
+        internal override Vector3 Size => Vector3.one * (2f * radius);
+        internal override Vector3 Center => center;
+    }
+
+    public struct ContactPoint
+    {
+        public Vector3 point, normal;
+    }
+
+    public class Collision
+    {
+        public GameObject gameObject;
+        public Collider collider;
+        public Vector3 relativeVelocity;
+        public ContactPoint[] contacts = new ContactPoint[0];
+        public Transform transform => gameObject.transform;
+    }
+
+    public struct Ray
+    {
+        public Vector3 origin, direction;
+
+        public Ray(Vector3 origin, Vector3 direction)
+        {
+            this.origin = origin;
+            this.direction = direction.normalized;
+        }
+
+        public Vector3 GetPoint(float distance) => origin + direction * distance;
+    }
+
+    public struct RaycastHit
+    {
+        public Collider collider;
+        public Vector3 point;
+        public float distance;
+        public Transform transform => collider != null ? collider.transform : null;
+    }
+
+    public static class Physics
+    {
+        // The nearest enabled collider whose box the ray enters within maxDistance
+        // (a ray starting inside a box does not hit it, as in Unity).
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity)
+        {
+            hitInfo = default;
+            Vector3 d = direction.normalized;
+            foreach (Collider c in Object.FindObjectsOfType<Collider>())
+            {
+                if (!c.enabled) continue;
+                c.Box(out Vector3 center, out Vector3 half);
+                float near = float.NegativeInfinity, far = float.PositiveInfinity;
+                for (int i = 0; i < 3; i++)
+                {
+                    float o = Axis(origin, i) - Axis(center, i), h = Axis(half, i), di = Axis(d, i);
+                    if (Mathf.Abs(di) < 1e-9f)
+                    {
+                        if (o < -h || o > h) far = -1f;
+                        continue;
+                    }
+                    float a = (-h - o) / di, b = (h - o) / di;
+                    near = Mathf.Max(near, Mathf.Min(a, b));
+                    far = Mathf.Min(far, Mathf.Max(a, b));
+                }
+                if (near >= 0f && near <= far && near <= maxDistance && (hitInfo.collider == null || near < hitInfo.distance))
+                    hitInfo = new RaycastHit { collider = c, distance = near, point = origin + d * near };
+            }
+            return hitInfo.collider != null;
+        }
+
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity) =>
+            Raycast(origin, direction, out _, maxDistance);
+
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity) =>
+            Raycast(ray.origin, ray.direction, out hitInfo, maxDistance);
+
+        static float Axis(Vector3 v, int i) => i == 0 ? v.x : i == 1 ? v.y : v.z;
+
+        // Host.Collide forwards here: triggers if either collider is a trigger, else collisions, to both objects.
+        internal static void Deliver(GameObject a, GameObject b, bool exit)
+        {
+            Collider ca = a.GetComponentInChildren<Collider>(), cb = b.GetComponentInChildren<Collider>();
+            string phase = exit ? "Exit" : "Enter";
+            if ((ca != null && ca.isTrigger) || (cb != null && cb.isTrigger))
+            {
+                a.SendMessage("OnTrigger" + phase, cb, SendMessageOptions.DontRequireReceiver);
+                b.SendMessage("OnTrigger" + phase, ca, SendMessageOptions.DontRequireReceiver);
+                return;
+            }
+            Vector3 va = Velocity(a), vb = Velocity(b);
+            a.SendMessage("OnCollision" + phase, new Collision { gameObject = b, collider = cb, relativeVelocity = vb - va }, SendMessageOptions.DontRequireReceiver);
+            b.SendMessage("OnCollision" + phase, new Collision { gameObject = a, collider = ca, relativeVelocity = va - vb }, SendMessageOptions.DontRequireReceiver);
+        }
+
+        static Vector3 Velocity(GameObject g)
+        {
+            Rigidbody r = g.GetComponent<Rigidbody>();
+            return r != null ? r.velocity : Vector3.zero;
+        }
+    }
+}

@@ -1,0 +1,275 @@
+// Stand-in for Unity's rendering types (materials, textures, meshes, renderers, lights, cameras, GUI) kept as data.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Shader : Object
+    {
+        static readonly Dictionary<string, Shader> found = new Dictionary<string, Shader>();
+
+        public static Shader Find(string name)
+        {
+            if (!found.TryGetValue(name, out Shader s)) found[name] = s = new Shader { name = name };
+            return s;
+        }
+    }
+
+    public class Material : Object
+    {
+        public Shader shader;
+        internal Renderer owner;
+        Dictionary<string, object> props = new Dictionary<string, object>();
+
+        public Material(Shader shader) { this.shader = shader; }
+
+        public Material(Material source)
+        {
+            shader = source.shader;
+            name = source.name;
+            props = new Dictionary<string, object>(source.props);
+        }
+
+        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
+        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
+
+        public void SetFloat(string name, float value) => props[name] = value;
+        public float GetFloat(string name) => props.TryGetValue(name, out object v) ? (float)v : 0f;
+        public void SetColor(string name, Color value) => props[name] = value;
+        public Color GetColor(string name) => props.TryGetValue(name, out object v) ? (Color)v : Color.white;
+        public void SetTexture(string name, Texture value) => props[name] = value;
+        public Texture GetTexture(string name) => props.TryGetValue(name, out object v) ? (Texture)v : null;
+
+        internal override Object CloneAsset() => new Material(this);
+    }
+
+    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+
+    public class Texture : Object
+    {
+        public int width, height;
+    }
+
+    public class Texture2D : Texture
+    {
+        public TextureFormat format = TextureFormat.RGBA32;
+
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+
+        public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height)
+        {
+            this.format = format;
+        }
+
+        public void ReadPixels(Rect source, int destX, int destY) { }
+        public void Apply() { }
+    }
+
+    public class Sprite : Object
+    {
+        public Texture2D texture;
+    }
+
+    public class Font : Object
+    {
+    }
+
+    public struct CombineInstance
+    {
+        public Mesh mesh;
+        public Matrix4x4 transform;
+    }
+
+    // Getters hand out copies and setters store copies, so the arrays are never shared.
+    public class Mesh : Object
+    {
+        internal MeshFilter owner;
+        Vector3[] verts = new Vector3[0], norms = new Vector3[0];
+        Vector2[] uvs = new Vector2[0];
+        int[] tris = new int[0];
+        public Bounds bounds;
+
+        public Vector3[] vertices { get => (Vector3[])verts.Clone(); set => verts = (Vector3[])value.Clone(); }
+        public Vector3[] normals { get => (Vector3[])norms.Clone(); set => norms = (Vector3[])value.Clone(); }
+        public Vector2[] uv { get => (Vector2[])uvs.Clone(); set => uvs = (Vector2[])value.Clone(); }
+        public int[] triangles { get => (int[])tris.Clone(); set => tris = (int[])value.Clone(); }
+        public int vertexCount => verts.Length;
+
+        public void RecalculateBounds()
+        {
+            bounds = new Bounds(verts.Length > 0 ? verts[0] : Vector3.zero, Vector3.zero);
+            foreach (Vector3 v in verts) bounds.Encapsulate(v);
+        }
+
+        public void RecalculateNormals()
+        {
+            norms = new Vector3[verts.Length];
+            for (int i = 0; i + 2 < tris.Length; i += 3)
+            {
+                Vector3 n = Vector3.Cross(verts[tris[i + 1]] - verts[tris[i]], verts[tris[i + 2]] - verts[tris[i]]);
+                for (int k = 0; k < 3; k++) norms[tris[i + k]] += n;
+            }
+            for (int i = 0; i < norms.Length; i++) norms[i] = norms[i].normalized;
+        }
+
+        public void Optimize() { }
+
+        public void CombineMeshes(CombineInstance[] combine)
+        {
+            var v = new List<Vector3>();
+            var t = new List<int>();
+            foreach (CombineInstance c in combine)
+            {
+                if (c.mesh == null) continue;
+                foreach (int i in c.mesh.tris) t.Add(i + v.Count);
+                foreach (Vector3 p in c.mesh.verts) v.Add(c.transform.MultiplyPoint3x4(p));
+            }
+            verts = v.ToArray();
+            tris = t.ToArray();
+            RecalculateBounds();
+        }
+
+        internal override Object CloneAsset()
+        {
+            var m = (Mesh)MemberwiseClone();
+            m.owner = null;
+            return m;
+        }
+    }
+
+    public class MeshFilter : Component
+    {
+        public Mesh sharedMesh;
+
+        // Unity semantics: the first read gives this filter its own copy of the shared mesh.
+        public Mesh mesh
+        {
+            get
+            {
+                if (sharedMesh == null) sharedMesh = new Mesh { owner = this };
+                else if (sharedMesh.owner != this)
+                {
+                    sharedMesh = (Mesh)sharedMesh.CloneAsset();
+                    sharedMesh.name += " Instance";
+                    sharedMesh.owner = this;
+                }
+                return sharedMesh;
+            }
+            set
+            {
+                sharedMesh = value;
+                if (value != null && value.owner == null) value.owner = this;
+            }
+        }
+    }
+
+    // material/materials give this renderer its own instances "<name> (Instance)" on first read;
+    // sharedMaterial(s) are the assets as assigned.
+    public class Renderer : Component
+    {
+        public bool enabled = true;
+        Material[] mats = new Material[0];
+
+        public Material sharedMaterial
+        {
+            get => mats.Length > 0 ? mats[0] : null;
+            set { if (mats.Length == 0) mats = new Material[1]; mats[0] = value; }
+        }
+
+        public Material[] sharedMaterials { get => (Material[])mats.Clone(); set => mats = (Material[])value.Clone(); }
+
+        Material Own(int i)
+        {
+            Material m = mats[i];
+            if (m != null && m.owner != this)
+                mats[i] = m = new Material(m) { name = m.name + " (Instance)", owner = this };
+            return m;
+        }
+
+        public Material material
+        {
+            get => mats.Length > 0 ? Own(0) : null;
+            set { sharedMaterial = value; Take(value); }
+        }
+
+        public Material[] materials
+        {
+            get
+            {
+                for (int i = 0; i < mats.Length; i++) Own(i);
+                return (Material[])mats.Clone();
+            }
+            set
+            {
+                mats = (Material[])value.Clone();
+                foreach (Material m in mats) Take(m);
+            }
+        }
+
+        void Take(Material m)
+        {
+            if (m != null && m.owner == null) m.owner = this;
+        }
+    }
+
+    public class MeshRenderer : Renderer
+    {
+    }
+
+    public struct LOD
+    {
+        public float screenRelativeTransitionHeight;
+        public Renderer[] renderers;
+
+        public LOD(float screenRelativeTransitionHeight, Renderer[] renderers)
+        {
+            this.screenRelativeTransitionHeight = screenRelativeTransitionHeight;
+            this.renderers = renderers;
+        }
+    }
+
+    public class LODGroup : Component
+    {
+        LOD[] lods = new LOD[0];
+
+        public int lodCount => lods.Length;
+        public void SetLODs(LOD[] scriptingLODs) => lods = (LOD[])scriptingLODs.Clone();
+        public LOD[] GetLODs() => (LOD[])lods.Clone();
+        public void RecalculateBounds() { }
+    }
+
+    public class Light : Behaviour
+    {
+        public Color color = Color.white;
+        public float intensity = 1f, range = 10f;
+    }
+
+    public class Camera : Behaviour
+    {
+        public float fieldOfView = 60f, depth;
+
+        // The enabled Camera on an active object tagged "MainCamera".
+        public static Camera main
+        {
+            get
+            {
+                foreach (GameObject g in GameObject.FindGameObjectsWithTag("MainCamera"))
+                {
+                    Camera c = g.GetComponent<Camera>();
+                    if (c != null && c.enabled) return c;
+                }
+                return null;
+            }
+        }
+    }
+
+    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+
+    // Immediate-mode GUI: keeps the state the scripts set; drawing is a no-op.
+    public static class GUI
+    {
+        public static Color color = Color.white;
+        public static int depth;
+
+        public static void DrawTexture(Rect position, Texture image) { }
+    }
+}
