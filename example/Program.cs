@@ -105,6 +105,12 @@ public static class Cli
                 case "collide":
                     Host.Collide(Find(a[1]), Find(a[2]));
                     return "collided " + a[1] + " with " + a[2];
+                case "mouse":
+                case "axis":
+                    if (a[0] == "axis") Host.SetAxis(a[1], float.Parse(a[2], Inv));
+                    else Host.MousePosition = new Vector3(float.Parse(a[1], Inv), float.Parse(a[2], Inv), 0);
+                    Host.Frame();
+                    return a[0] + " " + a[1] + " " + a[2];
                 case "frames":
                     Host.Frames(int.Parse(a[1]));
                     return "ran " + a[1] + " frames";

@@ -1,4 +1,6 @@
-// Scene "Demo": the road builder (RoadSystem), and the road block prefabs under "Road/".
+// Scene parts of the road builder (RoadSystem) in "Demo", "3_T_mapCity" and "Online", the saved maps list
+// (LevelsManG) with the scene fades (LoadLevel) and back key, and the prefabs under "Road/" and "UI/".
+using System.Linq;
 using RoadSystem;
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,6 +16,17 @@ public static partial class Scenes
         var b = Button("BlockButton", null);
         b.gameObject.AddComponent<BlockRef>();
         Prefab("UI/BlockButton", b.gameObject);
+
+        // A saved maps row: the label shows the name; the row loads, EditBt edits, DeleteBt deletes.
+        var row = Button("LevelsButton", null);
+        var lb = row.gameObject.AddComponent<LevelsButtons>();
+        lb.MapNmae = row.GetComponentInChildren<Text>();
+        lb.EditBt = Button("EditBt", row.transform, "Edit");
+        lb.DeleteBt = Button("DeleteBt", row.transform, "Delete");
+        row.onClick.AddListener(lb.LoadMap);
+        lb.EditBt.onClick.AddListener(lb.EditMap);
+        lb.DeleteBt.onClick.AddListener(lb.DeleteKey);
+        Prefab("UI/LevelsButton", row.gameObject);
     }
 
     // A block: first child holds the (blank) mesh, child "end" is where the next block starts.
@@ -29,18 +42,15 @@ public static partial class Scenes
         Prefab("Road/" + name, go);
     }
 
-    static partial void DemoRoad()
+    // The builder with its orbit camera and editing UI.
+    static BuilderUI RoadRig()
     {
-        var start = Obj("StartingPoint");
         var uoc = Add<UltimateOrbitCamera>("OrbitCamera");
         var cam = Add<BuilderCamera>("BuilderCamera");
         cam.uoc = uoc;
-        cam.gameObject.tag = "MainCamera";
-        cam.gameObject.AddComponent<Camera>();
-
-        var canvas = Obj("Canvas").transform;
+        var canvas = Obj("BuilderCanvas").transform;
         var rb = Add<RoadBuilder>("RoadBuilder");
-        rb.startingPoint = start.transform;
+        rb.startingPoint = Obj("StartingPoint").transform;
         rb.cam = cam;
         var ui = rb.gameObject.AddComponent<BuilderUI>();
         ui.builder = rb;
@@ -52,10 +62,84 @@ public static partial class Scenes
         ui.slider.onValueChanged.AddListener(v => ui.UpdateAngle());
         ui.undoButton = Button("Undo", canvas, "Undo");
         ui.undoButton.onClick.AddListener(ui.Undo);
+        return ui;
+    }
+
+    static partial void DemoRoad()
+    {
+        var ui = RoadRig();
+        var cam = ui.builder.cam.gameObject;
+        cam.tag = "MainCamera";
+        cam.AddComponent<Camera>();
+        cam.AddComponent<GoBackScript>();
+        var canvas = ui.scrollView.parent;
         Button("Redo", canvas, "Redo").onClick.AddListener(ui.Redo);
         Button("Delete", canvas, "Delete").onClick.AddListener(ui.DeleteBlock);
         Button("Save", canvas, "Save").onClick.AddListener(ui.Save);
         foreach (var n in new[] { "Road_Straight", "Road_Ramp", "Road_Curve" })
             Button("Add_" + n, canvas, n).onClick.AddListener(() => ui.AddBlock(n));
+    }
+
+    // The saved maps list on panel `go`.
+    static LevelsManG MapList(GameObject go)
+    {
+        var lm = go.AddComponent<LevelsManG>();
+        lm.levelsManG = lm;
+        lm.LevelsButton = Resources.Load<GameObject>("UI/LevelsButton");
+        lm.LevelsParint = Obj("LevelsParint", go.transform);
+        return lm;
+    }
+
+    static partial void GameUiLevels()
+    {
+        var cam = MainCamera();
+        var fade = cam.AddComponent<LoadLevel>();
+        fade.FadeOut = new Texture2D(1, 1);
+        cam.AddComponent<GoBackScript>();
+        var lm = MapList(Shared("NewMaps"));
+        var b = Button("NewMap", lm.transform, "New map");
+        b.onClick.AddListener(lm.CreateMap);
+        b.onClick.AddListener(() => fade.LevelLoaders("Demo"));
+    }
+
+    static partial void CityRoad()
+    {
+        RoadRig();
+    }
+
+    static partial void OnlineRoad()
+    {
+        RoadRig();
+        var net = Shared("TrafficCar", "TrafficCar");
+        if (!net.GetComponent<NetWearkManegar>())
+        {
+            net.AddComponent<PhotonView>();
+            net.AddComponent<NetWearkManegar>();
+        }
+        var lm = MapList(Shared("MapSelect"));
+        lm.MapSelect = lm.gameObject;
+        lm.creatMenu = Shared("creatMenu");
+    }
+
+    static partial void StarterBack()
+    {
+        MainCamera().AddComponent<LoadLevel>().FadeOut = new Texture2D(1, 1);
+    }
+
+    // A scene object that another area's part may make too: found by tag, or by name (inactive ones
+    // included), else made here.
+    public static GameObject Shared(string name, string tag = null)
+    {
+        var g = tag != null ? GameObject.FindWithTag(tag)
+            : Host.Roots().SelectMany(r => r.GetComponentsInChildren<Transform>(true)).Select(t => t.gameObject).FirstOrDefault(x => x.name == name);
+        return g ?? Obj(name, null, tag);
+    }
+
+    // The scene's main camera (tagged "MainCamera", with a Camera), shared by the scene's parts.
+    public static GameObject MainCamera()
+    {
+        var g = Shared("Main Camera", "MainCamera");
+        if (!g.GetComponent<Camera>()) g.AddComponent<Camera>();
+        return g;
     }
 }

@@ -50,6 +50,7 @@ public class LeaderBoardAndArch : MonoBehaviour
         }
 
         ConncetButtonPress();
+        loadLeaderBoards();
 
 
     }
@@ -66,11 +67,11 @@ public class LeaderBoardAndArch : MonoBehaviour
         GooglePlayManager.Instance.ShowAchievementsUI();
     }
     /// <summary>
-    /// Handles a loaded scores list; nothing is logged until a leaderboard has been stored in
-    /// loadedLeaderBoard.
+    /// Handles a loaded scores list; nothing is logged when the service has no such leaderboard.
     /// </summary>
     private void ActionScoreRequestReceived(GooglePlayResult obj)
     {
+        loadedLeaderBoard = GooglePlayManager.Instance.GetLeaderBoard(LEADERBOARD_ID);
         if (loadedLeaderBoard == null)
         {
             Debug.Log("No Leaderboard found");

@@ -83,8 +83,8 @@ public class LevelsManG : MonoBehaviour
     }
 
     /// <summary>
-    /// Saves the dictionary without the key, lowers the "D_Key" counter by one and rebuilds the
-    /// list. Removing a missing key still lowers the counter.
+    /// Saves the dictionary without the key and rebuilds the list. "D_Key" is kept, so a later save
+    /// composes a key not yet used.
     /// </summary>
     public void DeleteKey(string key)
     {
@@ -92,7 +92,6 @@ public class LevelsManG : MonoBehaviour
         Debug.Log("Map of key : " + key + "   DELETED");
         string shemaJSON = JsonConvertx.SerializeObject(MyMapsD);
         PlayerPrefs.SetString("Testmapx", shemaJSON);
-        PlayerPrefs.SetInt("D_Key", PlayerPrefs.GetInt("D_Key") - 1);
         LoadMaps();
     }
 

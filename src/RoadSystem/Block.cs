@@ -61,9 +61,14 @@ namespace RoadSystem
         }
         void OnDisable()
         {
-            // Hides this block's number label along with it.
+            // Hides this block's number label along with it; OnEnable shows it again (undo, redo).
             if (bref)
                 bref.gameObject.SetActive(false);
+        }
+        void OnEnable()
+        {
+            if (bref)
+                bref.gameObject.SetActive(true);
         }
 
         public void FlipBlock()

@@ -87,8 +87,8 @@ namespace RoadSystem
             b.BlockNumber = blocks.Count;
             Generate();
             SelectBlock(b);
-            // This stores an array, unlike RemoveBlock, which stores a List; UndoRemoveBlock casts
-            // the last entry to List<Block>.
+            // This stores an array, unlike RemoveBlock, which stores a List; UndoRemoveBlock reads
+            // only the List entries.
             blocksRecord.Add(blocks.ToArray());
 
             // The undo callback gets this same block, so UndoAddBlock can find and drop it again.
@@ -165,10 +165,8 @@ namespace RoadSystem
 
         public void UndoRemoveBlock(Block b)
         {
-            // The record is never trimmed, so the newest entry is the one read here; if it was
-            // added by AddBlock it is an array, the cast gives null, and the List constructor
-            // throws.
-            blocks = new List<Block>(blocksRecord[blocksRecord.Count - 1] as List<Block>);
+            // The record is never trimmed, so the snapshot taken when b was last removed is read.
+            blocks = new List<Block>(blocksRecord.FindLast(r => r is List<Block> l && l.Contains(b)) as List<Block>);
             b.gameObject.SetActive(true);
             Generate();
             SelectBlock(b);

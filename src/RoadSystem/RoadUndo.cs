@@ -40,10 +40,10 @@ namespace RoadSystem
             // Called with an empty history this throws, so the undo button must stay disabled when
             // nothing is left to undo.
             undoActions[undoActions.Count - 1](undoObjects[undoObjects.Count - 1] as Block);
-            // Removing by value drops the first equal entry, which can differ from the last one
-            // when the same delegate or block appears more than once.
-            undoActions.Remove(undoActions[undoActions.Count - 1]);
-            undoObjects.Remove(undoObjects[undoObjects.Count - 1]);
+            redoActions.Add(undoActions[undoActions.Count - 1]);
+            redoObjects.Add(undoObjects[undoObjects.Count - 1]);
+            undoActions.RemoveAt(undoActions.Count - 1);
+            undoObjects.RemoveAt(undoObjects.Count - 1);
 
             if (undoActions.Count < 1)
             {
@@ -53,7 +53,18 @@ namespace RoadSystem
 
         public static void PerformRedo()
         {
-
+            if (redoActions.Count == 0) return;
+            // Re-doing records a new undo step, which replaces the redo lists; the rest of them is kept.
+            List<UndoAction> actions = redoActions;
+            List<object> objects = redoObjects;
+            UndoAction a = actions[actions.Count - 1];
+            Block b = objects[objects.Count - 1] as Block;
+            actions.RemoveAt(actions.Count - 1);
+            objects.RemoveAt(objects.Count - 1);
+            RoadBuilder builder = (RoadBuilder)a.Target;
+            if (a.Method.Name == "UndoAddBlock") builder.AddBlock(b); else builder.RemoveBlock(b);
+            redoActions = actions;
+            redoObjects = objects;
         }
     }
 }

@@ -51,6 +51,10 @@ public class GooglePlayManager
 
     public void ShowAchievementsUI() => Debug.Log("Google Play: achievements shown");
 
+    public readonly Dictionary<string, GPLeaderBoard> LeaderBoards = new Dictionary<string, GPLeaderBoard>();
+
+    public GPLeaderBoard GetLeaderBoard(string id) => LeaderBoards.GetValueOrDefault(id);
+
     public void LoadLeaderBoards()
     {
         Debug.Log("Google Play: leaderboards loaded");

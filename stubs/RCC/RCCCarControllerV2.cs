@@ -36,12 +36,13 @@ public class RCCCarControllerV2 : MonoBehaviour
     void Awake()
     {
         allWheelColliders = new[] { FrontLeftWheelCollider, FrontRightWheelCollider, RearLeftWheelCollider, RearRightWheelCollider };
-        foreach (WheelCollider w in allWheelColliders)
-        {
-            GameObject smoke = new GameObject("WheelSlip");
-            smoke.transform.SetParent(w.transform, false);
-            _wheelSlipAsphalt.Add(smoke.AddComponent<ParticleSystem>());
-        }
+        if (_wheelSlipAsphalt.Count == 0)
+            foreach (WheelCollider w in allWheelColliders)
+            {
+                GameObject smoke = new GameObject("WheelSlip");
+                smoke.transform.SetParent(w.transform, false);
+                _wheelSlipAsphalt.Add(smoke.AddComponent<ParticleSystem>());
+            }
     }
 
     void Update()

@@ -41,10 +41,10 @@ namespace frame8.Logic.Misc.Visual.UI.ScrollRectItemsAdapter
                 var vh = holders[i];
                 vh.itemIndex = i;
                 InitOrUpdateItemViewHolder(vh);
-                vh.root.SetParent(_Params.content, false);
+                if (vh.root.parent != _Params.content) vh.root.SetParent(_Params.content, false);
                 vh.root.gameObject.SetActive(true);
-                vh.root.localPosition = new Vector3(0, -y, 0);
-                y += GetItemHeight(i);
+                vh.root.localPosition = new Vector3(0, y, 0);
+                y -= GetItemHeight(i);
             }
         }
 

@@ -15,7 +15,7 @@ public class BaseIOSFeaturePreview : MonoBehaviour { }
 public class UM_GameServiceManager
 {
     public static readonly UM_GameServiceManager Instance = new UM_GameServiceManager();
-    public static event Action OnPlayerConnected, OnPlayerDisconnected;
+    public static Action OnPlayerConnected, OnPlayerDisconnected;
     public UM_ConnectionState ConnectionSate;
     public UM_Player Player;
     public readonly Dictionary<string, long> BestScores = new Dictionary<string, long>();

@@ -315,8 +315,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
-            go.SendMessage(methodName, value, options);
     }
 
     public class Behaviour : Component
@@ -337,7 +335,6 @@ namespace UnityEngine
                 }
             }
         }
-        public bool isActiveAndEnabled => on && go != null && go.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour

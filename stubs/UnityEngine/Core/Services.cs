@@ -1,4 +1,4 @@
-// Stand-in for Unity's static services: Time, Input, Debug, Random, PlayerPrefs, Resources, Application, Screen, attributes.
+// Stand-in for Unity's static services (Time, Input, Debug, Random, PlayerPrefs, Resources, Application, Screen, attributes) and SceneManagement.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,19 +10,16 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static double now, real;
+        internal static double now;
         public static float time => (float)now;
-        public static float unscaledTime => (float)real;
-        public static float realtimeSinceStartup => (float)real;
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
 
         internal static void Reset()
         {
-            now = real = 0;
+            now = 0;
             deltaTime = unscaledDeltaTime = 0f;
             timeScale = 1f;
             frameCount = 0;
@@ -33,7 +30,6 @@ namespace UnityEngine
             unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
             now += deltaTime;
-            real += dt;
             frameCount++;
         }
     }
@@ -88,8 +84,6 @@ namespace UnityEngine
     {
         internal static System.Random rng = new System.Random(0);
         public static int Range(int min, int max) => max > min ? rng.Next(min, max) : min;
-        public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
-        public static float value => (float)rng.NextDouble();
     }
 
     // Saved values live in a JSON file (written on every change) or only in memory when the path is null.
@@ -166,13 +160,6 @@ namespace UnityEngine
 
     public class SerializeField : Attribute { }
     public class HideInInspector : Attribute { }
-    public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-    public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-    public class SpaceAttribute : Attribute { public SpaceAttribute(float height = 8f) { } }
-    public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    public class TextAreaAttribute : Attribute { }
-    public class ExecuteInEditMode : Attribute { }
-    public class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
     public class RequireComponent : Attribute
