@@ -102,6 +102,10 @@ public static class Cli
                         PhotonNetwork.AddRoom(a[1], int.Parse(a[2]), int.Parse(a[3]), h);
                         return "room " + a[1] + " " + a[2] + "/" + a[3];
                     }
+                case "leave":
+                    PhotonNetwork.PlayerLeaves(int.Parse(a[1]));
+                    Host.Frame();
+                    return "player " + a[1] + " left";
                 case "collide":
                     Host.Collide(Find(a[1]), Find(a[2]));
                     return "collided " + a[1] + " with " + a[2];

@@ -1,12 +1,14 @@
 // Scene "1_gameUi" garage part, and the car, rims, tire, decals, interiors and wheel textures prefabs.
 using System.Reflection;
+using ch.sycoforge.Decal;
 using Edelweiss.DecalSystem.Example;
 using UnityEngine;
 using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    // The car paths in the garage's order (MainMenuScript.CarRes), read from the script's own Awake.
+    // The car paths in the garage's order (MainMenuScript.CarRes), read from the script's own Awake:
+    // it fills CarRes, then fails spawning (no car is registered yet), which is caught.
     public static string[] CarPaths;
 
     static Material Mat(string name) => new Material(Shader.Find("Standard")) { name = name };
@@ -161,6 +163,7 @@ public static partial class Scenes
         orbit.target = Obj("SpoinPointxmx").transform;
         orbit.target.position = new Vector3(0, 0.6f, 0);
         mm.MySpownPoint = Obj("SpownPoint");
+        Add<EasyDecal>("FloorDecal").gameObject.AddComponent<DecalUpdate>();
         mm.ComeCar = Add<AudioSource>("ComeCar");
         mm.OutCar = Add<AudioSource>("OutCar");
 

@@ -119,6 +119,7 @@ public static partial class Scenes
         var lm = MapList(Shared("MapSelect"));
         lm.MapSelect = lm.gameObject;
         lm.creatMenu = Shared("creatMenu");
+        lm.creatMenu.SetActive(false);
     }
 
     static partial void StarterBack()

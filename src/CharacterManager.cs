@@ -631,9 +631,11 @@ public class CharacterManager : MonoBehaviour
         }
 
 
-        // When this object's owner leaves, frees the seat and destroys the character.
+        // When this object's owner leaves, frees the seat its character held as a passenger and
+        // destroys the character.
         if (player.ID == GetComponent<PhotonView>().ownerId)
         {
+            if (InCar && !IsMyCar)
                 interiorScript.SetPlayerUp(CharIk);
             GetComponent<CarTexts>().inter.GetComponent<InteriorScript>().ReSet();
             Destroy(CharacterController);

@@ -170,7 +170,8 @@ public class DecalCarManager : MonoBehaviour
      public void LoadDecals()
     {
 
-        DecalsList.Clear();
+        DecalsList?.Clear();
+        count = 0;
 
         // Online, the local player reads its own saved decals by car name, while remote cars parse
         // the data held on their controller.
@@ -199,8 +200,6 @@ public class DecalCarManager : MonoBehaviour
         {
             foreach (DS_DecalProjector DS in DecalRunTime.a_Projector)
             {
-                // count is a field and is never reset here, so a second call skips entries that
-                // were already applied.
                 if (count < DecalsList.Count)
                 {
                     DS.transform.localPosition = DecalsList[count].DecalPos;

@@ -223,10 +223,12 @@ namespace RoadSystem
                 // The stored name must match a prefab under Resources/Road, otherwise Load returns
                 // null and Instantiate throws.
                 GameObject buildingType = Instantiate(Resources.Load<GameObject>("Road/" + x.BlockName));
+                // Keeps the resource name, as AddBlock does, so saving the edited map stores it.
+                buildingType.name = x.BlockName;
                 Block buildingBlock = buildingType.GetComponent<Block>();
                 buildingBlock.angle = x.Angle;
-                buildingBlock.flipped = x.flipped;
-                if (buildingBlock.flipped)
+                // FlipBlock sets the flipped flag, so the saved flip is applied once.
+                if (x.flipped)
                 {
                     buildingBlock.FlipBlock();
                 }

@@ -35,7 +35,7 @@ namespace Edelweiss.DecalSystem.Example
                 listened = decalPicker;
                 decalPicker.onValueChanged.AddListener(c =>
                 {
-                    if (!xmx || !edit) return;
+                    if (!this || !xmx || !edit) return;
                     Sel.vertexColor = c;
                     UpdateProjector(Sel);
                 });

@@ -31,6 +31,9 @@ public class RCCCamManager : MonoBehaviour
     {
         if (++cameraChangeCount > 5) cameraChangeCount = 0;
         GetComponent<RCCCarCamera>().enabled = cameraChangeCount != 3;
+        // The interior view shows the player's car interior (dashboard and driver); the other views hide it.
+        RCCCarChange change = GetComponent<RCCCarChange>();
+        if (change && change.instance) change.instance.GetComponent<CarTexts>().inter.SetActive(cameraChangeCount == 3);
     }
 
     void LateUpdate()
