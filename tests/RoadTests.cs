@@ -95,6 +95,9 @@ public class RoadTests
         Assert.Equal(22.5f, rb.blocks[1].transform.eulerAngles.z, 3);
         Assert.Equal(22.5f, rb.blocks[2].transform.eulerAngles.z, 3);
         Chained(rb);
+        Select(rb.blocks[1]);
+        Assert.Equal(0f, Object.FindObjectOfType<BuilderUI>().slider.value);
+        Assert.Equal(22.5f, rb.blocks[1].angle);
     }
 
     [Fact]

@@ -147,9 +147,9 @@ if (PlayerPrefs.GetString("MapLoad") != "0")// if they choose load a game from t
             if (RoadBuilder.selectedBlock.canBeRotated)
             {
                 slider.gameObject.SetActive(true);
-                // localEulerAngles.x runs from 0 to 360, so a downward tilt such as 350 clamps to
-                // 90 and gives 1. An x of 10 gives 55/90, about 0.61.
-                slider.value = Mathf.Clamp(RoadBuilder.selectedBlock.transform.localEulerAngles.x + 45, 0, 90) / 90;
+                // The inverse of UpdateAngle, so selecting a block keeps its tilt: 22.5 gives 0,
+                // 0 gives 0.5 and -22.5 gives 1.
+                slider.value = 0.5f - RoadBuilder.selectedBlock.angle / 45f;
             }
             else if (slider != null)
             {
