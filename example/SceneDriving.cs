@@ -178,7 +178,7 @@ public static partial class Scenes
         foreach (var f in new[] { "LeftHand", "RightHand", "Leftleg", "rightLeg", "LeftThigh", "RightThigh", "LeftShoulder", "RightShoulder" })
         {
             var p = Obj(f, ia.transform).transform;
-            p.localPosition = new Vector3(k++ % 2 == 0 ? -0.3f : 0.3f, 1.5f - k / 2 * 0.4f, 0.2f);
+            p.localPosition = new Vector3(k % 2 == 0 ? -0.3f : 0.3f, 1.4f - k++ / 2 * 0.4f, 0.2f);
             SetField(ia, f, p);
         }
     }
