@@ -348,7 +348,6 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
         public void StopCoroutine(IEnumerator routine) => Host.Stop(this, c => c.it == routine);
         public void StopCoroutine(string methodName) => Host.Stop(this, c => c.method == methodName);
-        public void StopAllCoroutines() => Host.Stop(this, c => true);
 
         public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0f);
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>

@@ -61,7 +61,6 @@ namespace UnityEngine
             next.Clear();
         }
 
-        public static bool GetKey(KeyCode key) => down.Contains(key);
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0f;
         public static float GetAxisRaw(string axisName) => GetAxis(axisName);
@@ -73,7 +72,6 @@ namespace UnityEngine
     {
         static string Text(object m) => m == null ? "Null" : m.ToString();
         public static void Log(object message, Object context = null) => Host.Log?.Invoke(Text(message));
-        public static void LogWarning(object message, Object context = null) => Host.Log?.Invoke("Warning: " + Text(message));
         public static void LogError(object message, Object context = null) => Host.Log?.Invoke("Error: " + Text(message));
         public static void LogException(Exception e) =>
             Host.Log?.Invoke("Exception: " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n')[0].Trim());
@@ -123,11 +121,6 @@ namespace UnityEngine
         public static void DeleteKey(string key)
         {
             store.Remove(key);
-            Save();
-        }
-        public static void DeleteAll()
-        {
-            store.Clear();
             Save();
         }
     }

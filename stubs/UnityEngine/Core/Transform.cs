@@ -86,9 +86,6 @@ namespace UnityEngine
             if (relativeTo == Space.Self) localRotation = lr * q;
             else rotation = q * rotation;
         }
-        public void Translate(Vector3 v, Space relativeTo = Space.Self) =>
-            position += relativeTo == Space.Self ? TransformDirection(v) : v;
-
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
         {

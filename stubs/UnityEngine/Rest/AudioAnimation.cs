@@ -12,13 +12,12 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f, pitch = 1f;
-        public bool loop, mute, playOnAwake = true;
+        public bool loop, mute;
         public bool isPlaying { get; private set; }
 
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
         public void Pause() => isPlaying = false;
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
     }
 
     public static class AudioListener
@@ -35,7 +34,6 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public RuntimeAnimatorController runtimeAnimatorController;
-        public bool applyRootMotion;
         public float speed = 1f;
         Dictionary<string, float> parameters;
 
@@ -43,12 +41,8 @@ namespace UnityEngine
 
         public void SetFloat(string name, float value) => P[name] = value;
         public float GetFloat(string name) => P.TryGetValue(name, out float v) ? v : 0f;
-        public void SetBool(string name, bool value) => P[name] = value ? 1f : 0f;
         public bool GetBool(string name) => GetFloat(name) != 0f;
-        public void SetInteger(string name, int value) => P[name] = value;
-        public int GetInteger(string name) => (int)GetFloat(name);
         public void SetTrigger(string name) => P[name] = 1f;
-        public void ResetTrigger(string name) => P[name] = 0f;
     }
 
     public class ParticleSystem : Component

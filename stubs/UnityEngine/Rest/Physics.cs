@@ -6,8 +6,7 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public float mass = 1f;
-        public bool isKinematic, useGravity = true, detectCollisions = true;
+        public bool isKinematic, detectCollisions = true;
         public RigidbodyInterpolation interpolation;
     }
 
@@ -62,7 +61,6 @@ namespace UnityEngine
     public class MeshCollider : Collider
     {
         public Mesh sharedMesh;
-        public bool convex;
     }
 
     public class WheelCollider : Collider
@@ -97,7 +95,6 @@ namespace UnityEngine
             this.direction = direction.normalized;
         }
 
-        public Vector3 GetPoint(float distance) => origin + direction * distance;
     }
 
     public struct RaycastHit

@@ -84,15 +84,10 @@ namespace UnityEngine
     {
         internal MeshFilter owner;
         Vector3[] verts = new Vector3[0], norms = new Vector3[0];
-        Vector2[] uvs = new Vector2[0];
         int[] tris = new int[0];
         public Bounds bounds;
 
         public Vector3[] vertices { get => (Vector3[])verts.Clone(); set => verts = (Vector3[])value.Clone(); }
-        public Vector3[] normals { get => (Vector3[])norms.Clone(); set => norms = (Vector3[])value.Clone(); }
-        public Vector2[] uv { get => (Vector2[])uvs.Clone(); set => uvs = (Vector2[])value.Clone(); }
-        public int[] triangles { get => (int[])tris.Clone(); set => tris = (int[])value.Clone(); }
-        public int vertexCount => verts.Length;
 
         public void RecalculateBounds()
         {
@@ -231,16 +226,13 @@ namespace UnityEngine
     {
         LOD[] lods = new LOD[0];
 
-        public int lodCount => lods.Length;
         public void SetLODs(LOD[] scriptingLODs) => lods = (LOD[])scriptingLODs.Clone();
-        public LOD[] GetLODs() => (LOD[])lods.Clone();
         public void RecalculateBounds() { }
     }
 
     public class Light : Behaviour
     {
         public Color color = Color.white;
-        public float intensity = 1f, range = 10f;
     }
 
     public class Camera : Behaviour
