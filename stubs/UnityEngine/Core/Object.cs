@@ -91,7 +91,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject s, Dictionary<object, object> map)
         {
-            var g = new GameObject(s.name) { tag = s.tag, layer = s.layer, self = s.self };
+            var g = new GameObject(s.name) { tag = s.tag, self = s.self };
             map[s] = g;
             foreach (Component c in s.comps) map[c] = g.Add(c.GetType());
             foreach (Transform k in s.transform.kids) CopyTree(k.gameObject, map).transform.Attach(g.transform, false);
@@ -182,7 +182,6 @@ namespace UnityEngine
         internal Transform tf;
         internal bool self = true, asset, keep;
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
@@ -208,7 +207,6 @@ namespace UnityEngine
             if (was != activeInHierarchy) Host.Propagate(this, !was);
         }
 
-        public bool CompareTag(string t) => tag == t;
 
         internal Component Add(Type type)
         {
@@ -308,7 +306,6 @@ namespace UnityEngine
         public Transform transform => go?.tf;
         public string tag { get => go.tag; set => go.tag = value; }
         public override string name { get => go?.name; set => go.name = value; }
-        public bool CompareTag(string t) => go.tag == t;
         public T GetComponent<T>() => go.GetComponent<T>();
         public Component GetComponent(Type type) => go.GetComponent(type);
         public T[] GetComponents<T>() => go.GetComponents<T>();
@@ -345,16 +342,9 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) => Host.Run(this, routine, null);
         public Coroutine StartCoroutine(string methodName) => Host.Run(this, (IEnumerator)Host.Call(this, methodName), methodName);
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopCoroutine(IEnumerator routine) => Host.Stop(this, c => c.it == routine);
-        public void StopCoroutine(string methodName) => Host.Stop(this, c => c.method == methodName);
 
         public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0f);
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Host.invokes.Add(new Host.Timer { owner = this, method = methodName, at = Time.now + time, rate = repeatRate, frame = Time.frameCount });
-        public void CancelInvoke() => Host.invokes.ForEach(i => i.done |= i.owner == this);
-        public void CancelInvoke(string methodName) => Host.invokes.ForEach(i => i.done |= i.owner == this && i.method == methodName);
-        public bool IsInvoking() => Host.invokes.Exists(i => !i.done && i.owner == this);
-        public bool IsInvoking(string methodName) => Host.invokes.Exists(i => !i.done && i.owner == this && i.method == methodName);
     }
 }

@@ -13,21 +13,19 @@ namespace UnityEngine
         internal static double now;
         public static float time => (float)now;
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
 
         internal static void Reset()
         {
             now = 0;
-            deltaTime = unscaledDeltaTime = 0f;
+            deltaTime = 0f;
             timeScale = 1f;
             frameCount = 0;
         }
 
         internal static void Advance(float dt)
         {
-            unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
             now += deltaTime;
             frameCount++;

@@ -5,7 +5,6 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public Vector3 velocity;
         public bool isKinematic, detectCollisions = true;
         public RigidbodyInterpolation interpolation;
     }
@@ -71,17 +70,10 @@ namespace UnityEngine
         internal override Vector3 Center => center;
     }
 
-    public struct ContactPoint
-    {
-        public Vector3 point, normal;
-    }
-
     public class Collision
     {
         public GameObject gameObject;
         public Collider collider;
-        public Vector3 relativeVelocity;
-        public ContactPoint[] contacts = new ContactPoint[0];
         public Transform transform => gameObject.transform;
     }
 
@@ -155,15 +147,8 @@ namespace UnityEngine
                 b.SendMessage("OnTrigger" + phase, ca, SendMessageOptions.DontRequireReceiver);
                 return;
             }
-            Vector3 va = Velocity(a), vb = Velocity(b);
-            a.SendMessage("OnCollision" + phase, new Collision { gameObject = b, collider = cb, relativeVelocity = vb - va }, SendMessageOptions.DontRequireReceiver);
-            b.SendMessage("OnCollision" + phase, new Collision { gameObject = a, collider = ca, relativeVelocity = va - vb }, SendMessageOptions.DontRequireReceiver);
-        }
-
-        static Vector3 Velocity(GameObject g)
-        {
-            Rigidbody r = g.GetComponent<Rigidbody>();
-            return r != null ? r.velocity : Vector3.zero;
+            a.SendMessage("OnCollision" + phase, new Collision { gameObject = b, collider = cb }, SendMessageOptions.DontRequireReceiver);
+            b.SendMessage("OnCollision" + phase, new Collision { gameObject = a, collider = ca }, SendMessageOptions.DontRequireReceiver);
         }
     }
 }
