@@ -89,7 +89,6 @@ namespace UnityEngine
                     if (Call(b, "Start") is IEnumerator e) b.StartCoroutine(e);
                 }
             Each(all, "Update");
-            Each(all, "FixedUpdate");
             Resume(false);
             foreach (Timer i in invokes.ToArray())
             {

@@ -37,12 +37,6 @@ namespace UnityEngine
         public static void DestroyObject(Object obj, float t = 0f) => Destroy(obj, t);
         public static void DestroyImmediate(Object obj, bool allowDestroyingAssets = false) => Host.Kill(obj);
 
-        public static void DontDestroyOnLoad(Object target)
-        {
-            GameObject g = target as GameObject ?? (target as Component)?.gameObject;
-            if (g != null) g.transform.root.gameObject.keep = true;
-        }
-
         public static Object[] FindObjectsOfType(Type type)
         {
             var found = new List<Object>();
@@ -180,7 +174,7 @@ namespace UnityEngine
     {
         internal readonly List<Component> comps = new List<Component>();
         internal Transform tf;
-        internal bool self = true, asset, keep;
+        internal bool self = true, asset;
         public string tag = "Untagged";
 
         public GameObject() : this("New Game Object") { }

@@ -34,11 +34,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow, LeftShift = 304, Mouse0 = 323,
-        Joystick1Button0 = 350, Joystick1Button1 = 351
+        None = 0, Escape = 27, Joystick1Button1 = 351
     }
 
     public static class Input
@@ -199,7 +195,7 @@ namespace UnityEngine.SceneManagement
         {
             if (!Known(sceneName)) return;
             foreach (GameObject g in Host.objects.ToArray())
-                if (!g.dead && g.transform.parent == null && !g.keep && !g.asset) Host.Kill(g);
+                if (!g.dead && g.transform.parent == null && !g.asset) Host.Kill(g);
             Host.objects.RemoveAll(g => g.dead);
             Host.behaviours.RemoveAll(b => b.dead);
             active = sceneName;

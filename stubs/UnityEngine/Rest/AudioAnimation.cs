@@ -11,8 +11,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1f, pitch = 1f;
-        public bool loop, mute;
+        public float volume = 1f;
         public bool isPlaying { get; private set; }
 
         public void Play() => isPlaying = true;
@@ -23,7 +22,6 @@ namespace UnityEngine
     public static class AudioListener
     {
         public static float volume = 1f;
-        public static bool pause;
     }
 
     public class RuntimeAnimatorController : Object

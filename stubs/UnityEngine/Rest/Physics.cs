@@ -41,25 +41,12 @@ namespace UnityEngine
         internal override Vector3 Center => center;
     }
 
-    public class SphereCollider : Collider
-    {
-        public Vector3 center;
-        public float radius = 0.5f;
-        internal override Vector3 Size => Vector3.one * (2f * radius);
-        internal override Vector3 Center => center;
-    }
-
     public class CapsuleCollider : Collider
     {
         public Vector3 center;
         public float radius = 0.5f, height = 2f;
         internal override Vector3 Size => new Vector3(2f * radius, Mathf.Max(height, 2f * radius), 2f * radius);
         internal override Vector3 Center => center;
-    }
-
-    public class MeshCollider : Collider
-    {
-        public Mesh sharedMesh;
     }
 
     public class WheelCollider : Collider

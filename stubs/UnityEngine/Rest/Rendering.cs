@@ -42,7 +42,7 @@ namespace UnityEngine
         internal override Object CloneAsset() => new Material(this);
     }
 
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+    public enum TextureFormat { RGB24 = 3 }
 
     public class Texture : Object
     {
@@ -51,23 +51,15 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        public TextureFormat format = TextureFormat.RGBA32;
-
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
 
-        public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height)
-        {
-            this.format = format;
-        }
+        public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
 
         public void ReadPixels(Rect source, int destX, int destY) { }
         public void Apply() { }
     }
 
-    public class Sprite : Object
-    {
-        public Texture2D texture;
-    }
+    public class Sprite : Object { }
 
     public class Font : Object
     {
