@@ -17,12 +17,7 @@ public class MenuDecalManagers : MonoBehaviour
 
     public static string ColorToHex(Color c)
     {
-        return "#" + Byte(c.r) + Byte(c.g) + Byte(c.b);
-    }
-
-    static string Byte(float f)
-    {
-        return Mathf.RoundToInt(Mathf.Clamp01(f) * 255).ToString("X2");
+        return HexRGB.ColorToHex(c);
     }
 
     // Empties every slot, then shows the new car's saved stickers (the car's own LoadDecals may have run before this).
