@@ -30,7 +30,7 @@ public static partial class Scenes
     static partial void StarterServices()
     {
         var menu = Obj("Menu").transform;
-        LangText("Title", menu, "ﺔﻟﻮﺠﻫ", "Hajwala", 72, false);
+        LangText("Title", menu, "ﺝﺍﺮﻛ", "Garage", 72, false);
         LangText("PlayLabel", menu, "ﺐﻌﻠﻟﺍ ﺃﺪﺑﺍ", "Play", 48, true);
         var banner = UI<Image>("Banner", menu);
         banner.sprite = new Sprite { name = "ArBanner" };

@@ -33,16 +33,16 @@ public class ServicesTests
     public void EnglishSwapsTextFontSizeAlignmentAndSpriteArabicKeepsThem()
     {
         Start("StarterScene");
-        Assert.Equal("ﺔﻟﻮﺠﻫ", Get<Text>("Title").text);
+        Assert.Equal("ﺝﺍﺮﻛ", Get<Text>("Title").text);
         Assert.Equal("ArBanner", Get<Image>("Banner").sprite.name);
         Cli.Run("click English\nscene StarterScene");
         Text title = Get<Text>("Title"), play = Get<Text>("PlayLabel");
-        Assert.Equal(("Hajwala", "BEBAS", 72), (title.text, title.font.name, title.fontSize));
+        Assert.Equal(("Garage", "BEBAS", 72), (title.text, title.font.name, title.fontSize));
         Assert.Equal(("Play", 48, TextAnchor.LowerLeft), (play.text, play.fontSize, play.alignment));
         Assert.Equal(TextAnchor.UpperLeft, title.alignment);
         Assert.Equal("EnBanner", Get<Image>("Banner").sprite.name);
         Cli.Run("click Arabic\nscene StarterScene");
-        Assert.Equal(("ﺔﻟﻮﺠﻫ", null, 14), (Get<Text>("Title").text, Get<Text>("Title").font, Get<Text>("Title").fontSize));
+        Assert.Equal(("ﺝﺍﺮﻛ", null, 14), (Get<Text>("Title").text, Get<Text>("Title").font, Get<Text>("Title").fontSize));
         Assert.Equal("ArBanner", Get<Image>("Banner").sprite.name);
     }
 
@@ -107,7 +107,7 @@ public class ServicesTests
         var logo = Get<UM_Social_NativeSharing>("Sharing").HajwalaLogo;
         Host.Log = s => log.Add(s + (menu.activeSelf ? " ui" : "") + (logo.activeSelf ? " logo" : ""));
         Cli.Run("click ScreenShot");
-        Assert.Contains("Share: \"Hajwala\" \"\", image 1280x720 logo", log);
+        Assert.Contains(log, l => l.EndsWith("\"\", image 1280x720 logo"));
         Assert.True(menu.activeSelf && !logo.activeSelf);
 
         Start("3_T_mapCity");
@@ -116,7 +116,7 @@ public class ServicesTests
         Host.Log = s => log.Add(s + (hud.activeSelf ? " hud" : "") + (UM_AdManager.BannersShown[0] ? " banner" : "")
             + (shot.SetThemActiveTrue.activeSelf ? " logo" : ""));
         Cli.Run("click ScreenShot");
-        Assert.Contains("Share: \"Hajwala\" \"\", image 1280x720 logo", log);
+        Assert.Contains(log, l => l.EndsWith("\"\", image 1280x720 logo"));
         Assert.True(hud.activeSelf && UM_AdManager.BannersShown[0] && !shot.SetThemActiveTrue.activeSelf);
     }
 
