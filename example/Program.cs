@@ -63,7 +63,9 @@ public static class Cli
                         return "called " + a[1] + "." + a[2] + (m.ReturnType == typeof(void) ? "" : " -> " + Show(r));
                     }
                 case "click":
-                    Find(a[1]).GetComponent<Button>().onClick.Invoke();
+                    var btn = Find(a[1]).GetComponent<Button>();
+                    if (!btn.interactable) throw new Bad(a[1] + " is not interactable");
+                    btn.onClick.Invoke();
                     Host.Frame();
                     return "clicked " + a[1];
                 case "set":
@@ -112,7 +114,11 @@ public static class Cli
                 case "mouse":
                 case "axis":
                     if (a[0] == "axis") Host.SetAxis(a[1], float.Parse(a[2], Inv));
-                    else Host.MousePosition = new Vector3(float.Parse(a[1], Inv), float.Parse(a[2], Inv), 0);
+                    else
+                    {
+                        Host.MousePosition = new Vector3(float.Parse(a[1], Inv), float.Parse(a[2], Inv), 0);
+                        Host.MouseButtons[0] = a.Length > 3;
+                    }
                     Host.Frame();
                     return a[0] + " " + a[1] + " " + a[2];
                 case "frames":
