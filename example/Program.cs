@@ -104,6 +104,9 @@ public static class Cli
                         PhotonNetwork.AddRoom(a[1], int.Parse(a[2]), int.Parse(a[3]), h);
                         return "room " + a[1] + " " + a[2] + "/" + a[3];
                     }
+                case "board":
+                    GooglePlayManager.Instance.AddScore(a[1], a[2], long.Parse(a[3]));
+                    return "board " + a[1] + ": " + a[2] + " " + a[3];
                 case "leave":
                     PhotonNetwork.PlayerLeaves(int.Parse(a[1]));
                     Host.Frame();

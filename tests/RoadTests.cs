@@ -203,6 +203,14 @@ public class RoadTests
         Chained(rb);
         Cli.Run("pref TrafficType 0\nscene 3_T_mapCity");
         Assert.Empty(Builder().blocks);
+        // A first start has no edit target yet: nothing to edit, and no error.
+        Cli.Reset(null);
+        var log = new List<string>();
+        Host.Log = log.Add;
+        Cli.Run("scene 3_T_mapCity");
+        Host.Log = System.Console.WriteLine;
+        Assert.Empty(Builder().blocks);
+        Assert.DoesNotContain(log, l => l.StartsWith("Exception"));
     }
 
     [Fact]

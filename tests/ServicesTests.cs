@@ -141,12 +141,7 @@ public class ServicesTests
         Start("StarterScene");
         Host.Frames(110);
         Assert.Contains("No Leaderboard found", log);
-        GooglePlayManager.Instance.LeaderBoards["YOUR_LEADERBOARD_ID"] = new GPLeaderBoard
-        {
-            PlayerId = "me",
-            Scores = { new GPScore { rank = 1, playerId = "ace", score = 90 }, new GPScore { rank = 2, playerId = "me", score = 42 } }
-        };
-        Cli.Run("scene StarterScene");
+        Cli.Run("board YOUR_LEADERBOARD_ID me 42\nboard YOUR_LEADERBOARD_ID ace 90\nscene StarterScene");
         Host.Frames(110);
         Assert.Contains("OnScoreUpdated 1 ace 90", log);
         Assert.Contains("currentPlayerScore: 42 rank:2", log);

@@ -30,9 +30,9 @@ namespace RoadSystem {
             if (SceneManager.GetActiveScene().name != "Online")
             {
 
-                // The string "NULL" means no map to edit. Editing disables undo and hides the tilt
+                // "NULL", or no value yet, means no map to edit. Editing disables undo and hides the tilt
                 // slider.
-                if (PlayerPrefs.GetString("MapToEdit") != "NULL")
+                if (PlayerPrefs.GetString("MapToEdit", "NULL") != "NULL")
                 {
                     undoButton.interactable = false;
                     slider.gameObject.SetActive(false);

@@ -55,6 +55,16 @@ public class GooglePlayManager
 
     public GPLeaderBoard GetLeaderBoard(string id) => LeaderBoards.GetValueOrDefault(id);
 
+    // Host: a player's score on the service's board id ("me" is this device's player); ranks follow the scores.
+    public void AddScore(string id, string player, long score)
+    {
+        if (!LeaderBoards.TryGetValue(id, out GPLeaderBoard b)) LeaderBoards[id] = b = new GPLeaderBoard { PlayerId = "me" };
+        b.Scores.RemoveAll(s => s.playerId == player);
+        b.Scores.Add(new GPScore { playerId = player, score = score });
+        b.Scores.Sort((x, y) => y.score.CompareTo(x.score));
+        for (int i = 0; i < b.Scores.Count; i++) b.Scores[i].rank = i + 1;
+    }
+
     public void LoadLeaderBoards()
     {
         Debug.Log("Google Play: leaderboards loaded");
