@@ -139,7 +139,7 @@ public static partial class Scenes
         {
             music.AddComponent<AudioSource>();
             var mm = music.AddComponent<MusicMan>();
-            for (int i = 0; i < 3; i++) mm.Clips.Add(new AudioClip { name = "Track" + i, length = 180 });
+            for (int i = 0; i < 3; i++) mm.Clips.Add(new AudioClip { name = "Track" + i });
         }
 
         // Camera scripts, each with its target.

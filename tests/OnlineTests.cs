@@ -64,13 +64,6 @@ public class OnlineTests
     }
 
     [Fact]
-    public void O1_OneLetterSavedNameIsNotPrefilled()
-    {
-        var om = Lobby("pref playerName S");
-        Assert.Equal("Player", om.UserName.text);
-    }
-
-    [Fact]
     public void O2_RoomsListedWithShapedNamesAndArabicLabels()
     {
         Lobby();

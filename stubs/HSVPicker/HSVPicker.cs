@@ -1,4 +1,4 @@
-// Stand-in for HSV Picker (the picker's current colour and its change event; HexRGB's hex text)
+// Stand-in for HSV Picker (the picker's change event; HexRGB's hex text)
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -7,14 +7,9 @@ public class HSVPicker : MonoBehaviour
     [System.Serializable]
     public class ColorChangedEvent : UnityEvent<Color> { }
 
-    public Color currentColor = Color.white;
     public ColorChangedEvent onValueChanged = new ColorChangedEvent();
 
-    public void AssignColor(Color color)
-    {
-        currentColor = color;
-        onValueChanged.Invoke(color);
-    }
+    public void AssignColor(Color color) => onValueChanged.Invoke(color);
 
     // The picker's hex text field: "#RRGGBB" typed in.
     public void AssignHex(string hex)

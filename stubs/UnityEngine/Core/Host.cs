@@ -28,7 +28,6 @@ namespace UnityEngine
             public MonoBehaviour owner;
             public string method;
             public double at;
-            public float rate;
             public int frame;
             public bool done;
         }
@@ -94,8 +93,7 @@ namespace UnityEngine
             {
                 if (i.done || Time.now < i.at - 1e-6 || i.frame == Time.frameCount) continue;
                 if (i.owner.dead) { i.done = true; continue; }
-                if (i.rate > 0f) i.at += i.rate;
-                else i.done = true;
+                i.done = true;
                 Call(i.owner, i.method);
             }
             invokes.RemoveAll(i => i.done);
@@ -319,6 +317,5 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress { get; internal set; }
     }
 }

@@ -1,19 +1,17 @@
-// Stand-in for Unity's math types (Vector2, Vector3, Quaternion, Matrix4x4, Mathf, Color, Rect, Bounds).
+// Stand-in for Unity's math types (Vector2, Vector3, Quaternion, Matrix4x4, Mathf, Color, Rect).
 using System;
 using System.Runtime.CompilerServices;
-using Newtonsoft.Json;
 
 namespace UnityEngine
 {
     public static class Mathf
     {
-        public const float PI = (float)Math.PI, Deg2Rad = PI / 180f, Rad2Deg = 180f / PI, Infinity = float.PositiveInfinity;
+        public const float PI = (float)Math.PI, Deg2Rad = PI / 180f, Infinity = float.PositiveInfinity;
         public static float Abs(float f) => Math.Abs(f);
         public static int Abs(int i) => Math.Abs(i);
         public static float Sin(float f) => (float)Math.Sin(f);
         public static float Cos(float f) => (float)Math.Cos(f);
         public static float Acos(float f) => (float)Math.Acos(f);
-        public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
         public static float Sqrt(float f) => (float)Math.Sqrt(f);
         public static float Min(float a, float b) => a < b ? a : b;
         public static float Max(float a, float b) => a > b ? a : b;
@@ -32,7 +30,6 @@ namespace UnityEngine
         public static float LerpAngle(float a, float b, float t) => a + DeltaAngle(a, b) * Clamp01(t);
     }
 
-    [JsonObject(MemberSerialization.Fields)]
     public struct Vector2
     {
         public float x, y;
@@ -55,7 +52,6 @@ namespace UnityEngine
         public override string ToString() => $"({x:F2}, {y:F2})";
     }
 
-    [JsonObject(MemberSerialization.Fields)]
     public struct Vector3
     {
         public float x, y, z;
@@ -115,7 +111,6 @@ namespace UnityEngine
         public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
     }
 
-    [JsonObject(MemberSerialization.Fields)]
     public struct Quaternion
     {
         public float x, y, z, w;
@@ -286,7 +281,6 @@ namespace UnityEngine
             m20 * p.x + m21 * p.y + m22 * p.z + m23);
     }
 
-    [JsonObject(MemberSerialization.Fields)]
     public struct Color
     {
         public float r, g, b, a;
@@ -303,27 +297,9 @@ namespace UnityEngine
         public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
     }
 
-    [JsonObject(MemberSerialization.Fields)]
     public struct Rect
     {
         public float x, y, width, height;
         public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-    }
-
-    public struct Bounds
-    {
-        public Vector3 center, extents;
-        public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
-        public Vector3 size { get => extents * 2f; set => extents = value * 0.5f; }
-        public Vector3 min => center - extents;
-        public Vector3 max => center + extents;
-        public void Encapsulate(Vector3 p)
-        {
-            Vector3 lo = min, hi = max;
-            lo = new Vector3(Mathf.Min(lo.x, p.x), Mathf.Min(lo.y, p.y), Mathf.Min(lo.z, p.z));
-            hi = new Vector3(Mathf.Max(hi.x, p.x), Mathf.Max(hi.y, p.y), Mathf.Max(hi.z, p.z));
-            center = (lo + hi) * 0.5f;
-            extents = (hi - lo) * 0.5f;
-        }
     }
 }

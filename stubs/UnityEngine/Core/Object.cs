@@ -255,27 +255,11 @@ namespace UnityEngine
             foreach (Component c in t.gameObject.comps) if (c is T x) found.Add(x);
             foreach (Transform k in t.kids) if (inactive || k.gameObject.self) Collect(k, inactive, found);
         }
-        public T GetComponentInParent<T>()
+        internal void SendMessage(string methodName, object value)
         {
-            for (Transform t = tf; t != null; t = t.parent)
-            {
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default;
-        }
-
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool got = false;
             if (activeInHierarchy)
                 foreach (Component c in comps.ToArray())
-                    if (c is MonoBehaviour m && Host.Method(m.GetType(), methodName).m != null)
-                    {
-                        got = true;
-                        Host.Call(m, methodName, value);
-                    }
-            if (!got && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+                    if (c is MonoBehaviour m && Host.Method(m.GetType(), methodName).m != null) Host.Call(m, methodName, value);
         }
 
         public static GameObject Find(string name) =>
@@ -290,8 +274,6 @@ namespace UnityEngine
         public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
     }
 
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
     public class Component : Object
     {
         internal GameObject go;
@@ -305,7 +287,6 @@ namespace UnityEngine
         public T[] GetComponents<T>() => go.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
     }
 
     public class Behaviour : Component
@@ -337,8 +318,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => Host.Run(this, routine, null);
         public Coroutine StartCoroutine(string methodName) => Host.Run(this, (IEnumerator)Host.Call(this, methodName), methodName);
 
-        public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0f);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) =>
-            Host.invokes.Add(new Host.Timer { owner = this, method = methodName, at = Time.now + time, rate = repeatRate, frame = Time.frameCount });
+        public void Invoke(string methodName, float time) =>
+            Host.invokes.Add(new Host.Timer { owner = this, method = methodName, at = Time.now + time, frame = Time.frameCount });
     }
 }

@@ -129,7 +129,7 @@ namespace UnityEngine
             if (o is GameObject g && typeof(Component).IsAssignableFrom(systemTypeInstance)) return g.GetComponent(systemTypeInstance);
             return systemTypeInstance.IsInstanceOfType(o) ? o : null;
         }
-        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true, progress = 1f };
+        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true };
     }
 
     public static class Application
@@ -159,7 +159,7 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public struct Scene
     {
@@ -167,7 +167,7 @@ namespace UnityEngine.SceneManagement
         public string path => name;
     }
 
-    // Loading clears the scene (DontDestroyOnLoad roots stay), builds the registered scene, then raises sceneLoaded.
+    // Loading destroys every object of the scene (registered prefabs stay), builds the registered scene, then raises sceneLoaded.
     public static class SceneManager
     {
         static string active = "";
@@ -219,7 +219,6 @@ namespace UnityEngine.SceneManagement
             pending = null;
             LoadScene(name);
             op.isDone = true;
-            op.progress = 1f;
         }
     }
 }

@@ -5,7 +5,6 @@ namespace UnityEngine
 {
     public class AudioClip : Object
     {
-        public float length;
     }
 
     public class AudioSource : Behaviour
@@ -16,7 +15,6 @@ namespace UnityEngine
 
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
-        public void Pause() => isPlaying = false;
     }
 
     public static class AudioListener
@@ -32,7 +30,6 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public RuntimeAnimatorController runtimeAnimatorController;
-        public float speed = 1f;
         Dictionary<string, float> parameters;
 
         Dictionary<string, float> P => parameters ??= new Dictionary<string, float>();

@@ -23,15 +23,6 @@ namespace UnityEngine
             Vector3 s = Vector3.Scale(Size, transform.lossyScale) * 0.5f;
             half = new Vector3(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z));
         }
-
-        public Bounds bounds
-        {
-            get
-            {
-                Box(out Vector3 c, out Vector3 h);
-                return new Bounds(c, h * 2f);
-            }
-        }
     }
 
     public class BoxCollider : Collider
@@ -62,18 +53,6 @@ namespace UnityEngine
         public GameObject gameObject;
         public Collider collider;
         public Transform transform => gameObject.transform;
-    }
-
-    public struct Ray
-    {
-        public Vector3 origin, direction;
-
-        public Ray(Vector3 origin, Vector3 direction)
-        {
-            this.origin = origin;
-            this.direction = direction.normalized;
-        }
-
     }
 
     public struct RaycastHit
@@ -115,12 +94,6 @@ namespace UnityEngine
             return hitInfo.collider != null;
         }
 
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity) =>
-            Raycast(origin, direction, out _, maxDistance);
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity) =>
-            Raycast(ray.origin, ray.direction, out hitInfo, maxDistance);
-
         static float Axis(Vector3 v, int i) => i == 0 ? v.x : i == 1 ? v.y : v.z;
 
         // Host.Collide forwards here: triggers if either collider is a trigger, else collisions, to both objects.
@@ -130,12 +103,12 @@ namespace UnityEngine
             string phase = exit ? "Exit" : "Enter";
             if ((ca != null && ca.isTrigger) || (cb != null && cb.isTrigger))
             {
-                a.SendMessage("OnTrigger" + phase, cb, SendMessageOptions.DontRequireReceiver);
-                b.SendMessage("OnTrigger" + phase, ca, SendMessageOptions.DontRequireReceiver);
+                a.SendMessage("OnTrigger" + phase, cb);
+                b.SendMessage("OnTrigger" + phase, ca);
                 return;
             }
-            a.SendMessage("OnCollision" + phase, new Collision { gameObject = b, collider = cb }, SendMessageOptions.DontRequireReceiver);
-            b.SendMessage("OnCollision" + phase, new Collision { gameObject = a, collider = ca }, SendMessageOptions.DontRequireReceiver);
+            a.SendMessage("OnCollision" + phase, new Collision { gameObject = b, collider = cb });
+            b.SendMessage("OnCollision" + phase, new Collision { gameObject = a, collider = ca });
         }
     }
 }

@@ -16,15 +16,13 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Shader shader;
         internal Renderer owner;
         Dictionary<string, object> props = new Dictionary<string, object>();
 
-        public Material(Shader shader) { this.shader = shader; }
+        public Material(Shader shader) { }
 
         public Material(Material source)
         {
-            shader = source.shader;
             name = source.name;
             props = new Dictionary<string, object>(source.props);
         }
@@ -77,15 +75,10 @@ namespace UnityEngine
         internal MeshFilter owner;
         Vector3[] verts = new Vector3[0], norms = new Vector3[0];
         int[] tris = new int[0];
-        public Bounds bounds;
 
         public Vector3[] vertices { get => (Vector3[])verts.Clone(); set => verts = (Vector3[])value.Clone(); }
 
-        public void RecalculateBounds()
-        {
-            bounds = new Bounds(verts.Length > 0 ? verts[0] : Vector3.zero, Vector3.zero);
-            foreach (Vector3 v in verts) bounds.Encapsulate(v);
-        }
+        public void RecalculateBounds() { }
 
         public void RecalculateNormals()
         {
@@ -112,7 +105,6 @@ namespace UnityEngine
             }
             verts = v.ToArray();
             tris = t.ToArray();
-            RecalculateBounds();
         }
 
         internal override Object CloneAsset()
