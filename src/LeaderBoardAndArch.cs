@@ -89,7 +89,8 @@ public class LeaderBoardAndArch : MonoBehaviour
         
         //selecting local player score, for current possible contest collection and timespan. We loaded leaderboard on collection and timespan, if so. 
         GPScore score = loadedLeaderBoard.GetCurrentPlayerScore(displayTime, displayCollection);
-        Debug.Log("currentPlayerScore: " + score.score +" rank:" +score.rank);
+        if (score != null)
+            Debug.Log("currentPlayerScore: " + score.score +" rank:" +score.rank);
 
         
     }

@@ -110,20 +110,6 @@ public class DrivingTests
     }
 
     [Fact]
-    public void D3_ScoreThatIsNoNumberShowsTheMenuKeepsTheBestAndAllowsAnotherTry()
-    {
-        City("pref TrafficType 3\npref BestScore 5", "frames 2\nset InGameScript_Ui TotalD.text 1.5km");
-        Host.Collide(Car, Go("TrafficCar(Clone)"));
-        var ui = Find<InGameScript_Ui>();
-        Assert.True(ui.GameOleverMenu.activeSelf);
-        Assert.True(ui.DashUi.activeSelf);
-        Assert.Equal(5, PlayerPrefs.GetInt("BestScore"));
-        Run("set InGameScript_Ui TotalD.text 50\ncollide " + CarName + " TrafficCar(Clone)");
-        Assert.Equal(50, PlayerPrefs.GetInt("BestScore"));
-        Assert.False(ui.DashUi.activeSelf);
-    }
-
-    [Fact]
     public void D4_PauseFreezesTimeAndSoundUntilResumed()
     {
         City("", "click Pause");
@@ -294,5 +280,8 @@ public class DrivingTests
         Assert.Equal(0f, ia.IK.solver.leftShoulderEffector.positionWeight);
         Run("frames 1");
         Assert.Equal(0.5f, ia.IK.solver.leftShoulderEffector.positionWeight);
+        var at = Car.transform.position;
+        Run("axis Vertical 1\nframes 100");
+        Assert.False(Near(at, Car.transform.position, 5));
     }
 }

@@ -141,7 +141,11 @@ public class ServicesTests
         Start("StarterScene");
         Host.Frames(110);
         Assert.Contains("No Leaderboard found", log);
-        Cli.Run("board YOUR_LEADERBOARD_ID me 42\nboard YOUR_LEADERBOARD_ID ace 90\nscene StarterScene");
+        log.Clear();
+        Cli.Run("board YOUR_LEADERBOARD_ID ace 90\nscene StarterScene\nframes 110");
+        Assert.Contains("Status: Loading Leader Boards Data...", log);
+        Assert.DoesNotContain(log, l => l.StartsWith("currentPlayerScore"));
+        Cli.Run("board YOUR_LEADERBOARD_ID me 42\nscene StarterScene");
         Host.Frames(110);
         Assert.Contains("OnScoreUpdated 1 ace 90", log);
         Assert.Contains("currentPlayerScore: 42 rank:2", log);

@@ -70,9 +70,22 @@ public class RCCCarControllerV2 : MonoBehaviour
         }
     }
 
+    bool engineStarting;
+
+    // Starting takes a moment (to the end of the frame); a call while the engine is starting changes nothing.
     public void KillOrStartEngine()
     {
-        engineRunning = !engineRunning;
+        if (engineStarting) return;
+        if (engineRunning) engineRunning = false;
+        else StartCoroutine(StartEngine());
+    }
+
+    IEnumerator StartEngine()
+    {
+        engineStarting = true;
+        yield return new WaitForEndOfFrame();
+        engineStarting = false;
+        engineRunning = true;
     }
 
     public void GearManual(int gear)
@@ -103,14 +116,11 @@ public class RCCCarControllerV2 : MonoBehaviour
     }
 }
 
-// Per-wheel grip: values(type) sets the sideways grip of the chosen wheel type (6 is the stock wheel).
+// Per-wheel collider: values(type) takes the chosen wheel type; its grip is not modelled, as nothing reads it.
 public class RCCWheelCollider : MonoBehaviour
 {
-    public float sidewaysGrip = 1;
-
     public IEnumerator values(int wheelsType)
     {
-        sidewaysGrip = 1 + (wheelsType - 6) * 0.1f;
         yield break;
     }
 }
