@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using RoadSystem;
 
@@ -10,13 +11,15 @@ public class NetWearkManegar : Photon.PunBehaviour
     // The room's weather code; UnistormScript reads it on copies that are not this client's.
     public int WeatherNumber;
 
-    void Start()
+    IEnumerator Start()
     {
         PhotonNetwork.ConnectUsingSettings("1.0");
-        // A scene with a road builder shares its map once a room is joined.
+        // A scene with a road builder shares its map once a room on map code 9 (custom map) is joined.
         if (BuilderUI.Instance != null)
         {
-            StartCoroutine(BuilderUI.Instance.Sendm());
+            yield return new WaitUntil(() => PhotonNetwork.inRoom);
+            if (Equals(PhotonNetwork.room.customProperties["M"], 9))
+                StartCoroutine(BuilderUI.Instance.Sendm());
         }
     }
 

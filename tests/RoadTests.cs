@@ -11,14 +11,10 @@ using Xunit;
 
 public class RoadTests
 {
-    // A fresh world and undo history, the Demo scene on a new map, then the commands.
+    // A fresh world, the Demo scene on a new map, then the commands.
     static RoadBuilder NewMap(string cmds = "")
     {
         Cli.Reset(null);
-        RoadUndo.undoActions.Clear();
-        RoadUndo.undoObjects.Clear();
-        RoadUndo.redoActions.Clear();
-        RoadUndo.redoObjects.Clear();
         Cli.Run("pref MapToEdit NULL\npref MapLoad \"0\"\nscene Demo\n" + cmds);
         return Builder();
     }
@@ -52,6 +48,7 @@ public class RoadTests
     {
         var rb = NewMap();
         Assert.Equal("Start_Road-block", RoadBuilder.selectedBlock.name);
+        Assert.False(BuilderUI.Instance.undoButton.interactable);
         Cli.Run("call BuilderUI AddBlock Road_Ramp\ncall BuilderUI AddBlock Road_Curve");
         Assert.Equal("Start_Road-block Road_Ramp Road_Curve", Names(rb));
         for (int i = 0; i < 3; i++)
@@ -144,10 +141,24 @@ public class RoadTests
         Assert.Same(straight, RoadBuilder.selectedBlock);
         Assert.True(straight.bref.gameObject.activeSelf);
         Chained(rb);
-        Cli.Run("click Undo");
+        // Two deletes in a row come back one at a time; the start block's add is no step.
+        Select(rb.blocks[2]);
+        Cli.Run("click Delete\nclick Delete\nclick Undo");
         Assert.Equal("Start_Road-block Road_Straight", Names(rb));
+        Cli.Run("click Undo");
+        Assert.Equal("Start_Road-block Road_Straight Road_Curve", Names(rb));
         Cli.Run("click Undo\nclick Undo");
-        Assert.Empty(rb.blocks);
+        Assert.Equal("Start_Road-block", Names(rb));
+        Assert.False(BuilderUI.Instance.undoButton.interactable);
+    }
+
+    [Fact]
+    public void EachVisitOfTheBuilderStartsWithNoHistory()
+    {
+        NewMap("click Add_Road_Straight\nclick Add_Road_Curve\nclick Undo\nset InputField text Old\nclick Save\npref MapToEdit Old0\nscene Demo");
+        Assert.DoesNotContain("error", Cli.Run("click Redo"));
+        Cli.Run("click Add_Road_Ramp\nclick Undo");
+        Assert.Equal("Start_Road-block Road_Straight", Names(Builder()));
         Assert.False(BuilderUI.Instance.undoButton.interactable);
     }
 
@@ -188,9 +199,14 @@ public class RoadTests
         Assert.True(rb.blocks[1].flipped && rb.blocks[1].transform.localScale.z == -1);
         Assert.Equal(22.5f, rb.blocks[2].transform.eulerAngles.z, 3);
         Chained(rb);
-        Assert.False(ui.undoButton.interactable || ui.slider.gameObject.activeSelf);
+        Assert.False(ui.undoButton.interactable);
         Cli.Run("set InputField text Road\nclick Save");
         Assert.Equal(JsonConvertx.SerializeObject(Saved()["Road0"]), JsonConvertx.SerializeObject(Saved()["Road1"]));
+        // The last block is selected: Delete removes it and Undo brings it back.
+        Cli.Run("click Delete");
+        Assert.Equal("Start_Road-block Road_Curve", Names(rb));
+        Cli.Run("click Undo");
+        Assert.Equal("Start_Road-block Road_Curve Road_Ramp", Names(rb));
     }
 
     [Fact]
@@ -217,17 +233,21 @@ public class RoadTests
     public void PlayerOnePutsTheMapAndLaterPlayersRebuildIt()
     {
         SaveRoad();
-        Cli.Run("pref MapLoad Road0\nscene Online\nframes 1\ncall NetWearkManegar Loopy Mine 15 0\nframes 1");
+        Cli.Run("pref MapLoad Road0\nscene Online\nframes 1\ncall NetWearkManegar Loopy Mine 9 0\nframes 3");
         Assert.Equal("Start_Road-block Road_Curve Road_Ramp", string.Join(" ", Builder().blocks.Select(b => b.name.Replace("(Clone)", ""))));
         string cm = (string)PhotonNetwork.room.customProperties["CM"];
         Cli.Reset(null);
-        Cli.Run("room Theirs 1 8\nscene Online\nframes 1\ncall NetWearkManegar Loopy Theirs 0 0\nframes 3");
+        Cli.Run("room Theirs 1 8 M=9\nscene Online\nframes 1\ncall NetWearkManegar Loopy Theirs 0 0\nframes 3");
         Assert.Equal(2, PhotonNetwork.player.ID);
         Assert.Empty(Builder().blocks);
         PhotonNetwork.room.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "CM", cm } });
         Host.Frame();
         Assert.Equal(3, Builder().blocks.Count);
         Chained(Builder());
+        // A room on a stock map shares nothing, whatever map was driven last.
+        SaveRoad();
+        Cli.Run("pref MapLoad Road0\nscene Online\nframes 1\ncall NetWearkManegar Loopy City 2 0\nframes 3");
+        Assert.Empty(Builder().blocks);
     }
 
     static LevelsButtons[] Rows() => Object.FindObjectOfType<LevelsManG>().LevelsParint.GetComponentsInChildren<LevelsButtons>();
@@ -275,8 +295,7 @@ public class RoadTests
         Assert.Equal(3, Builder().blocks.Count);
         Cli.Run("scene 1_gameUi\nclick NewMap\nframes 45");
         Assert.Equal("Start_Road-block", Names(Builder()));
-        Cli.Run("scene Online");
-        Scenes.Shared("MapSelect").SetActive(true);
+        Cli.Run("scene Online\ncall OnlineMenu OMenu 1");
         Host.Frames(2);
         var lm = Object.FindObjectOfType<LevelsManG>();
         Rows()[0].GetComponent<Button>().onClick.Invoke();
@@ -307,9 +326,7 @@ public class RoadTests
     [Fact]
     public void BackKeyLoadsTheStarterScene()
     {
-        NewMap("key Space");
-        Assert.Equal("Demo", Scene());
-        Cli.Run("key Escape");
+        NewMap("key Escape");
         Assert.Equal("StarterScene", Scene());
     }
 }

@@ -31,7 +31,7 @@ namespace RoadSystem {
             {
 
                 // "NULL", or no value yet, means no map to edit. Editing disables undo and hides the tilt
-                // slider.
+                // slider until LoadMap selects the last block.
                 if (PlayerPrefs.GetString("MapToEdit", "NULL") != "NULL")
                 {
                     undoButton.interactable = false;
@@ -67,6 +67,13 @@ if (PlayerPrefs.GetString("MapLoad") != "0")// if they choose load a game from t
                     // A new map starts with just the start block.
                     AddBlock("Start_Road-block");
                 }
+                // Each visit starts with no undo or redo history (the start block's add is no step)
+                // and the undo button off.
+                RoadUndo.undoActions.Clear();
+                RoadUndo.undoObjects.Clear();
+                RoadUndo.redoActions.Clear();
+                RoadUndo.redoObjects.Clear();
+                undoButton.interactable = false;
             
             }
 

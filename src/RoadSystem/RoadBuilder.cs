@@ -239,6 +239,8 @@ namespace RoadSystem
             }
 
             Generate();
+            // As after an add, the last block is selected, so Delete has a block to remove.
+            SelectBlock(blocks[blocks.Count - 1]);
         }
 
 

@@ -62,7 +62,7 @@ namespace RoadSystem
             actions.RemoveAt(actions.Count - 1);
             objects.RemoveAt(objects.Count - 1);
             RoadBuilder builder = (RoadBuilder)a.Target;
-            if (a.Method.Name == "UndoAddBlock") builder.AddBlock(b); else builder.RemoveBlock(b);
+            if (a.Method.Name == nameof(RoadBuilder.UndoAddBlock)) builder.AddBlock(b); else builder.RemoveBlock(b);
             redoActions = actions;
             redoObjects = objects;
         }
