@@ -7,8 +7,7 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    // The car paths in the garage's order (MainMenuScript.CarRes), read from the script's own Awake:
-    // it fills CarRes, then fails spawning (no car is registered yet), which is caught.
+    // The car paths in the garage's order (MainMenuScript.CarRes), read from the script's own Awake.
     public static string[] CarPaths;
 
     static Material Mat(string name) => new Material(Shader.Find("Standard")) { name = name };
@@ -23,7 +22,9 @@ public static partial class Scenes
     static partial void CarPrefabs()
     {
         var m = new MainMenuScript();
-        try { typeof(MainMenuScript).GetMethod("Awake", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(m, null); } catch { }
+        try { typeof(MainMenuScript).GetMethod("Awake", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(m, null); }
+        // Awake fills CarRes, then fails spawning the car: no car is registered yet.
+        catch (TargetInvocationException e) when (e.InnerException is System.NullReferenceException) { }
         CarPaths = m.CarRes;
         // One layout; each path gets its own copy, named (and saved) as the car of that path.
         var car = Car();
@@ -174,7 +175,7 @@ public static partial class Scenes
         mm.CarEditor = Panel("CarEditor", ui, true);
         mm.NewMaps = Shared("NewMaps");
         foreach (var f in new[] { "editMenu", "DriftMenu", "wheelsChange", "CarColrChange", "wheelShabe", "wheelsColor", "BackTexture",
-            "wheelsSus", "RimsPaker", "onlineOffLine", "TextingMainMenu", "TextWindowsPicker", "LightColor", "DecalsMenu", "TextOnGlassMenu",
+            "wheelsSus", "onlineOffLine", "TextingMainMenu", "LightColor", "DecalsMenu", "TextOnGlassMenu",
             "LeasenMenu", "levelSelector", "TextureSelextor" })
             typeof(MainMenuScript).GetField(f).SetValue(mm, Panel(f, ui));
         mm.DecalsMenu1 = Panel("DecalsMenu1", ui, true);
@@ -182,6 +183,8 @@ public static partial class Scenes
         mm.CarColorPaker.AddComponent<HSVPicker>();
         mm.GlassColorP = Add<HSVPicker>("GlassColorPicker", mm.wheelsColor.transform);
         mm.decalPicker = Add<HSVPicker>("DecalPicker", mm.DecalsMenu.transform);
+        mm.TextWindowsPicker = Add<HSVPicker>("TextWindowsPicker", mm.TextOnGlassMenu.transform).gameObject;
+        mm.RimsPaker = Add<HSVPicker>("RimsPaker", mm.wheelsChange.transform).gameObject;
         md.DecalSlots = new Image[4];
         for (int i = 0; i < 4; i++) md.DecalSlots[i] = UI<Image>("Slot" + i, mm.DecalsMenu1.transform);
         md.Stickers = new Sprite[8];

@@ -41,6 +41,12 @@ public class ColorPickerTester : MonoBehaviour
             picker.onValueChanged.AddListener(Paint);
             P2.GlassColorP.onValueChanged.RemoveAllListeners();
             P2.GlassColorP.onValueChanged.AddListener(c => GetComponent<CarTexts>().WindowsColorInstance.color = c);
+            HSVPicker text = P2.TextWindowsPicker.GetComponent<HSVPicker>();
+            text.onValueChanged.RemoveAllListeners();
+            text.onValueChanged.AddListener(c => GetComponent<CarTexts>().FrontText.color = GetComponent<CarTexts>().RearText.color = c);
+            HSVPicker rims = P2.RimsPaker.GetComponent<HSVPicker>();
+            rims.onValueChanged.RemoveAllListeners();
+            rims.onValueChanged.AddListener(c => GetComponent<CarTexts>().RimMaterial.color = c);
         }
     }
 
@@ -60,12 +66,6 @@ public class ColorPickerTester : MonoBehaviour
         if (PaintLight)
         {
             SetLights(c);
-        }
-        else if (PaintWindows)
-        {
-            CarTexts texts = GetComponent<CarTexts>();
-            texts.FrontText.color = c;
-            texts.RearText.color = c;
         }
         else
         {
@@ -100,6 +100,7 @@ public class ColorPickerTester : MonoBehaviour
         ColorSave.saveColore(CarName + "Color", BodyMat.color, texts.rimsManagers.rimNum, P2.DriftSlider.value, BodyMat.GetFloat("_Glossiness"),
             texts.RimMaterial.color, texts.RimMaterial.GetFloat("_Glossiness"), car.FrontLeftWheelCollider.suspensionDistance,
             car.RearLeftWheelCollider.suspensionDistance, GearIs, IsBalon, bumpers.FrontBumper, bumpers.RearBumper);
+        texts.serializWheelsDeta();
     }
 
     public void SaveText()

@@ -141,7 +141,7 @@ public class DecalCarManager : MonoBehaviour
             
             FT.SetActive(false);
             GetComponent<CarTexts>().FrontCarCharAR.transform.parent.transform.parent.gameObject.SetActive(false);
-            
+            des1 = false;
         }
         else if(bum == 4)
       {
@@ -158,7 +158,7 @@ public class DecalCarManager : MonoBehaviour
            
             RT.SetActive(false);
             GetComponent<CarTexts>().rearCarCharAR.transform.parent.transform.parent.gameObject.SetActive(false);
-            
+            des2 = false;
         }
         else if(bum == 4)
         {

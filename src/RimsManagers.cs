@@ -131,6 +131,10 @@ public class RimsManagers : MonoBehaviour {
             TireSizeMan[3].CreateWheel();
 
         }
+        CarTexts texts = transform.root.GetComponent<CarTexts>();
+        texts.GetSlidUpdateForMat(false);
+        texts.GetDiskUpdateForMat(false);
+        texts.RimMaterials();
 
 
 

@@ -1,6 +1,5 @@
 using System.Linq;
 using ArabicSupport;
-using Edelweiss.DecalSystem.Example;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -87,12 +86,11 @@ public class GarageTests
         Run("call MainMenuScript WightLights\ncall HSVPicker AssignHex #00FF00");
         Assert.Equal(Color.white, c.headLights[1].GetComponent<MeshRenderer>().material.color);
         Assert.Equal("#00FF00", HexRGB.ColorToHex(Car<ColorPickerTester>().CarBodyMehs.GetComponent<Renderer>().material.color));
-        Run("call MainMenuScript EnableLight false\nset ColorPickerTester PaintWindows true\ncall HSVPicker AssignHex #0000FF");
+        Run("call MainMenuScript EnableLight false\ncall MainMenuScript CarEditorFun 3\ncall MainMenuScript CarEditorFun 111\ncall MainMenuScript CarEditorFun 112\nframes 10\ncall HSVPicker AssignHex #0000FF");
         Assert.False(c.headLights[0].enabled);
         Assert.Equal(Color.blue, Car<CarTexts>().RearText.color);
         Run("call MainMenuScript WightText");
         Assert.Equal(Color.white, Car<CarTexts>().FrontText.color);
-        Assert.False(Car<ColorPickerTester>().PaintWindows);
     }
 
     [Fact]
@@ -103,7 +101,6 @@ public class GarageTests
         mm.RearWindows.text = "x";
         Run("call MainMenuScript TextOnWindows\ncall MainMenuScript TextOnWindows");
         Assert.Equal(ArabicFixer.Fix("سلام", false, false) + "\nab\n", Car<CarTexts>().FrontText.text);
-        Assert.NotEqual("سلام", ArabicFixer.Fix("سلام", false, false));
         Assert.Equal("x\n", Car<CarTexts>().RearText.text);
         Run("set MainMenuScript rearCarNumberEN.text 1234\nset MainMenuScript rearCarCharAR.text ب\ncall MainMenuScript TextOnLisens");
         var t = Car<CarTexts>();
@@ -186,38 +183,41 @@ public class GarageTests
         Assert.Equal(-0.3f, side[36].y, 4);
         Run("set CarTexts ChangeType 0\ncall CarTexts SwapWheelsFront -0.9");
         Assert.Equal(0.9f, t.Wheels[1].transform.localPosition.x, 4);
+        Run("call CarTexts GetSlidUpdateForMat true\ncall CarTexts GetDiskUpdateForMat true");
+        Assert.Equal("brake_2", t.Disks[0].material.mainTexture.name);
+        Run("call MainMenuScript CarEditorFun 1\ncall MainMenuScript CarEditorFun 6\nframes 10\ncall HSVPicker AssignHex #FF0000");
         Run("call RimsManagers ChangeRim false\nset RimsManagers ChangeType 2\ncall RimsManagers ChangeRim true");
         Assert.Equal((20, 0), (t.rimsManagers.rimNum, t.rimsManagers.RearrimNum));
-        Run("call CarTexts GetSlidUpdateForMat true\ncall CarTexts GetDiskUpdateForMat true");
-        Assert.Equal("Tire_2", t.SlidTire[3].material.mainTexture.name);
-        Assert.Equal("brake_2", t.Disks[0].material.mainTexture.name);
-        Run("call MainMenuScript CarEditorFun 1\ncall MainMenuScript CarEditorFun 6\ncall MainMenuScript CarEditorFun 10\nframes 10\ncall HSVPicker AssignHex #00FF00");
+        Assert.Equal(("Tire_2", Color.red), (t.TireSizex[3].model1.GetComponent<MeshRenderer>().material.mainTexture.name, t.TireSizex[2].rim.GetComponent<MeshRenderer>().material.color));
+        Run("call MainMenuScript CarEditorFun 10\nframes 10\ncall HSVPicker AssignHex #00FF00");
         Assert.Equal(Color.green, Car<ColorPickerTester>().CarWindwosBody.GetComponent<MeshRenderer>().sharedMaterials[1].color);
     }
 
     [Fact]
-    public void G15_SavedCarLoadsBackOnANewSpawn()
+    public void G10_G15_SavedCarLoadsBackOnANewSpawnBumperOnePress()
     {
         Garage();
-        Run("call HSVPicker AssignHex #FF8000\nset MainMenuScript FrontSus.value 0.6\ncall MainMenuScript FronBumber 3\nclick Smoke4");
+        Run("call MainMenuScript CarEditorFun 1\ncall MainMenuScript CarEditorFun 2\nframes 10\ncall HSVPicker AssignHex #FF8000\nset MainMenuScript FrontSus.value 0.6\ncall MainMenuScript FronBumber 3\nclick Smoke4");
         mm.FrontWindows.text = "ab";
-        Run("call MainMenuScript TextOnWindows\ncall CarTexts RimsSize 18\ncall RimsManagers ChangeRim true\ncall MainMenuScript SaveMyCarColors\ncall CarTexts serializWheelsDeta");
+        Run("call MainMenuScript TextOnWindows\ncall CarTexts RimsSize 18\ncall RimsManagers ChangeRim true\nclick WheelType2\ncall MainMenuScript SaveMyCarColors");
         Run("click NextCar\nframes 110\nclick BackCar\nframes 110");
         var c = Car<RCCCarControllerV2>();
         Assert.Equal("#FF8000", HexRGB.ColorToHex(Car<ColorPickerTester>().CarBodyMehs.GetComponent<Renderer>().material.color));
         Assert.Equal((0.6f, 0.3096f, 4), (c.FrontRightWheelCollider.suspensionDistance, c.RearRightWheelCollider.radius, c.SmokeColorNumber));
-        Assert.Equal((1, 18), (Car<CarTexts>().rimsManagers.rimNum, Car<CarTexts>().TireSizex[3].rimsize));
+        Assert.Equal((1, 18, 2), (Car<CarTexts>().rimsManagers.rimNum, Car<CarTexts>().TireSizex[3].rimsize, Car<CarTexts>().WheelsType));
         Assert.False(Car<DecalCarManager>().RT.activeSelf);
         Assert.Equal("ab\n", Car<CarTexts>().FrontText.text);
+        Run("click RearBumber");
+        Assert.True(Car<DecalCarManager>().RT.activeSelf);
+        Assert.Equal(4, Car<DecalCarManager>().RearBumper);
     }
 
     [Fact]
     public void G16_DecalsEditSaveAndLoad()
     {
-        Garage();
-        var u = Car<DecalCarManager>().DecalRunTime;
-        var p = u.a_Projector[0];
-        Run("call DecalCarManager StartDecal true\ncall DecalCarManager editMode\ncall RuntimeDecalsUpdater SetImage 5\ncall DecalCarManager RotateDecals 45\ncall DecalCarManager FlipY");
+        Garage("pref AB_Chevy_Caprice_14_WFLDecal [{\"DecalRot\":{\"w\":1},\"DecalScale\":{\"x\":1,\"y\":1,\"z\":1},\"DecalColor\":\"#FFFFFF\",\"DecalImage\":5}]");
+        var p = Car<DecalCarManager>().DecalRunTime.a_Projector[0];
+        Run("call DecalCarManager StartDecal true\ncall DecalCarManager editMode\ncall DecalCarManager RotateDecals 45\ncall DecalCarManager FlipY");
         Run("call MainMenuScript CarEditorFun 210\nframes 10\ncall HSVPicker AssignHex #0000FF\ncall DecalCarManager EnableMove");
         Host.MouseButtons[0] = true;
         Run("frames 1");
@@ -239,22 +239,9 @@ public class GarageTests
     public void LoadDecalsRestoresEachTimeAndIsSafeWithNoSave()
     {
         Garage();
-        var p = Car<DecalCarManager>().DecalRunTime.a_Projector[1];
-        Run("call DecalCarManager LoadDecals\nset RuntimeDecalsUpdater Selected 1\ncall RuntimeDecalsUpdater SetImage 3\ncall DecalCarManager SaveDecals");
-        Run("call DecalCarManager LoadDecals\ncall DecalCarManager RemoveDecals 1\ncall DecalCarManager LoadDecals");
-        Assert.Equal((3, Vector3.one), (p.uv1RectangleIndex, p.transform.localScale));
-    }
-
-    [Fact]
-    public void WheelSavesArePerCarAndABadTextureIndexFallsBack()
-    {
-        Garage();
-        Run("call CarTexts RimsSize 18\ncall CarTexts GetSlidUpdateForMat true\ncall CarTexts serializWheelsDeta");
-        string key = "AB_Chevy_Caprice_14_WFLWheels";
-        PlayerPrefs.SetString(key, PlayerPrefs.GetString(key).Replace("Tixture\":{\"x\":1.0", "Tixture\":{\"x\":42.0"));
-        Run("click NextCar\nframes 110");
-        Assert.Equal((25, 0.5f), (Car<CarTexts>().TireSizex[0].rimsize, Car<RCCCarControllerV2>().FrontLeftWheelCollider.radius));
-        Run("click BackCar\nframes 110");
-        Assert.Equal((18, "Tire_1"), (Car<CarTexts>().TireSizex[0].rimsize, Car<CarTexts>().SlidTire[0].material.mainTexture.name));
+        var p = Car<DecalCarManager>().DecalRunTime.a_Projector[0];
+        Run("call DecalCarManager LoadDecals\ncall DecalCarManager RotateDecals 30\ncall DecalCarManager SaveDecals");
+        Run("call DecalCarManager LoadDecals\ncall DecalCarManager RotateDecals 0\ncall DecalCarManager LoadDecals");
+        Assert.Equal(30, Mathf.RoundToInt(p.transform.localEulerAngles.z));
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Edelweiss Decal System's runtime decals updater and projectors (decals as data: pose, colour,
-// image index; the garage's decal editing acts on the selected projector)
+// image index; the garage's decal editing acts on the first projector)
 using UnityEngine;
 
 namespace Edelweiss.DecalSystem.Example
@@ -16,12 +16,11 @@ namespace Edelweiss.DecalSystem.Example
         public DS_DecalProjector[] a_Projector;
         public HSVPicker decalPicker;
         public bool xmx;     // decal editing open: the picker's colour and screen drags go to the decals
-        public int Selected; // the projector (sticker slot) that editing acts on
         bool edit, move, held;
         Vector3 last;
         HSVPicker listened;
 
-        DS_DecalProjector Sel => a_Projector[Selected];
+        DS_DecalProjector Sel => a_Projector[0];
 
         void Awake()
         {
@@ -55,18 +54,11 @@ namespace Edelweiss.DecalSystem.Example
                 + ", angle " + p.transform.localEulerAngles.z);
         }
 
-        // A removed decal projects nothing (zero size) until an image is put on it again.
+        // A removed decal projects nothing (zero size).
         public void RemoveDecals(int value)
         {
             a_Projector[value].transform.localScale = Vector3.zero;
             UpdateProjector(a_Projector[value]);
-        }
-
-        public void SetImage(int image)
-        {
-            Sel.uv1RectangleIndex = image;
-            if (Sel.transform.localScale == Vector3.zero) Sel.transform.localScale = Vector3.one;
-            UpdateProjector(Sel);
         }
 
         public void FlipDecalX() => Scale(new Vector3(-1, 1, 1));
