@@ -74,11 +74,8 @@ public class GooglePlayManager
 
 public static class SA_StatusBar
 {
-    static string shown;
-
     public static string text
     {
-        get => shown;
-        set => Debug.Log("Status: " + (shown = value));
+        set => Debug.Log("Status: " + value);
     }
 }

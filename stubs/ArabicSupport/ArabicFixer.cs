@@ -24,12 +24,7 @@ namespace ArabicSupport
             for (int i = 0; i < text.Length; i++)
             {
                 char c = text[i];
-                if (Mark(c))
-                {
-                    if (showTashkeel && tokens.Count > 0) tokens[^1] += c;
-                    continue;
-                }
-                if (useHinduNumbers && c >= '0' && c <= '9') c = (char)(c + 0x630);
+                if (Mark(c)) continue;
                 int n = Count(c), p = i - 1, q = i + 1;
                 while (p >= 0 && Mark(text[p])) p--;
                 while (q < text.Length && Mark(text[q])) q++;

@@ -22,11 +22,6 @@ namespace Edelweiss.DecalSystem.Example
 
         DS_DecalProjector Sel => a_Projector[0];
 
-        void Awake()
-        {
-            if (a_Projector == null || a_Projector.Length == 0) a_Projector = GetComponentsInChildren<DS_DecalProjector>();
-        }
-
         void Update()
         {
             if (decalPicker != listened)

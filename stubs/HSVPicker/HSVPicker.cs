@@ -9,14 +9,8 @@ public class HSVPicker : MonoBehaviour
 
     public ColorChangedEvent onValueChanged = new ColorChangedEvent();
 
-    public void AssignColor(Color color) => onValueChanged.Invoke(color);
-
-    // The picker's hex text field: "#RRGGBB" typed in.
-    public void AssignHex(string hex)
-    {
-        int v = System.Convert.ToInt32(hex.TrimStart('#'), 16);
-        AssignColor(new Color((v >> 16 & 255) / 255f, (v >> 8 & 255) / 255f, (v & 255) / 255f));
-    }
+    // The picker's hex text field: "#RRGGBB" typed in, read as the game reads its saved hex.
+    public void AssignHex(string hex) => onValueChanged.Invoke(MenuDecalManagers.Hex2RGB(hex));
 }
 
 public static class HexRGB

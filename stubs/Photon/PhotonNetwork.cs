@@ -77,7 +77,7 @@ public static class PhotonNetwork
         if (r == null)
         {
             rooms.Add(r = new Room { name = roomName, maxPlayers = roomOptions.MaxPlayers });
-            r.SetCustomProperties(roomOptions.CustomRoomProperties ?? new Hashtable());
+            r.SetCustomProperties(roomOptions.CustomRoomProperties);
         }
         player.ID = r.playerCount == 0 ? 1 : r.players[r.playerCount - 1].ID + 1;
         r.players.Add(player);
@@ -116,7 +116,7 @@ public static class PhotonNetwork
         rooms.RemoveAll(x => x.name == name);
         Room r = new Room { name = name, maxPlayers = maxPlayers };
         for (int i = 1; i <= playerCount; i++) r.players.Add(new PhotonPlayer(i, "Player" + i));
-        r.SetCustomProperties(props ?? new Hashtable());
+        r.SetCustomProperties(props);
         rooms.Add(r);
     }
 

@@ -116,7 +116,7 @@ public class RCCCarControllerV2 : MonoBehaviour
     }
 }
 
-// Per-wheel collider: values(type) takes the chosen wheel type; its grip is not modelled, as nothing reads it.
+// Per-wheel collider: values(type) ignores the wheel type, as no grip is modelled.
 public class RCCWheelCollider : MonoBehaviour
 {
     public IEnumerator values(int wheelsType)
