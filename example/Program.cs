@@ -1,4 +1,4 @@
-// The start: builds a scene with the host's scene code, then runs the command language of design.md
+// The start: builds a scene with the host's scene code, then runs the command language of README.md
 // read from stdin, one command a line.
 using System;
 using System.Collections;

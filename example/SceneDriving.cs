@@ -73,6 +73,23 @@ public static partial class Scenes
         return new TimedObjectActivator.Entry { target = target, action = action, delay = delay };
     }
 
+    // The main camera spawns the saved car and chases it; the character camera follows the driver on foot.
+    static RCCCarChange CarRig(GameObject cam, Transform hud)
+    {
+        cam.AddComponent<RCCCarCamera>();
+        var mgr = cam.AddComponent<RCCCamManager>();
+        mgr.characterCamera = Add<CameraController>("CharacterCamera");
+        Off(mgr.characterCamera.gameObject).AddComponent<Camera>();
+        var change = cam.AddComponent<RCCCarChange>();
+        change.Cars = CarPaths;
+        var moves = Off(Obj("Moves", hud));
+        change.CharButtonEvnet = Button("CharButton", moves.transform, "Moves").gameObject;
+        moves.AddComponent<PingMenuDemo>().MoreButtons = System.Array.ConvertAll(new[] { "Armi", "Dow", "HandsUp", "SitDown", "StandUp", "Tablow" }, n => Button(n, moves.transform, n));
+        change.UIButtons.OutCarButtons = new[] { moves, Off(Obj("Radial", hud)) };
+        change.UIButtons.FaceCameraToutchBad = Off(Obj("FaceCameraToutchBad", hud));
+        return change;
+    }
+
     static partial void CityDriving()
     {
         // Map and traffic by the saved TrafficType; the drift traffic by TatweefOrNot; road textures by level.
@@ -90,22 +107,10 @@ public static partial class Scenes
         zone.AddComponent<BoxCollider>().isTrigger = true;
         zone.transform.position = new Vector3(0, 0, 200);
 
-        // The main camera spawns the saved car and chases it; the character camera follows the driver on foot.
         var hud = Obj("DriveCanvas").transform;
         var cam = MainCamera();
-        cam.AddComponent<RCCCarCamera>();
-        var mgr = cam.AddComponent<RCCCamManager>();
-        mgr.characterCamera = Add<CameraController>("CharacterCamera");
-        Off(mgr.characterCamera.gameObject).AddComponent<Camera>();
-        var change = cam.AddComponent<RCCCarChange>();
-        change.Cars = CarPaths;
-        var moves = Off(Obj("Moves", hud));
-        var pie = moves.AddComponent<PingMenuDemo>();
-        change.CharButtonEvnet = Button("CharButton", moves.transform, "Moves").gameObject;
-        pie.MoreButtons = System.Array.ConvertAll(new[] { "Armi", "Dow", "HandsUp", "SitDown", "StandUp", "Tablow" }, n => Button(n, moves.transform, n));
+        var change = CarRig(cam, hud);
         change.UIButtons.InCarButtons = new[] { Button("Gas", hud, "Gas").gameObject, Button("Brake", hud, "Brake").gameObject };
-        change.UIButtons.OutCarButtons = new[] { moves, Off(Obj("Radial", hud)) };
-        change.UIButtons.FaceCameraToutchBad = Off(Obj("FaceCameraToutchBad", hud));
         cam.AddComponent<Cameraxmx>();
         var gears = cam.AddComponent<GearChange>();
         gears.gearMenu = Off(Obj("GearMenu", hud));
@@ -122,7 +127,6 @@ public static partial class Scenes
         ui.HideBanner = gm.GetComponent<GameAds>() ?? gm.AddComponent<GameAds>();
         ui.DashUi = Obj("DashUi", hud);
         ui.TotalD = Text("TotalD", ui.DashUi.transform, "0");
-        ui.Gas = change.UIButtons.InCarButtons[0].GetComponent<UnityEngine.UI.Button>();
         Button("Pause", ui.DashUi.transform, "II").onClick.AddListener(() => ui.PuseGame(1));
         ui.GamePuseMenu = Panel("GamePuseMenu", hud);
         Button("Resume", ui.GamePuseMenu.transform, ">").onClick.AddListener(() => ui.PuseGame(2));

@@ -72,7 +72,7 @@ public static partial class Scenes
             var inter = Add<InteriorScript>("Interior00" + i);
             foreach (var f in new[] { "CameraPos", "RPM", "Speed", "Steer", "CameraTarget" })
                 typeof(InteriorScript).GetField(f).SetValue(inter, Obj(f, inter.transform));
-            foreach (var f in new[] { "LeftHand", "RightHand", "Leftleg", "rightLeg", "LeftThigh", "RightThigh", "LeftShoulder", "RightShoulder", "DriverPos" })
+            foreach (var f in new[] { "LeftHand", "RightHand", "Leftleg", "rightLeg", "LeftThigh", "RightThigh", "LeftShoulder", "RightShoulder" })
                 typeof(InteriorScript).GetField(f).SetValue(inter, Obj(f, inter.transform).transform);
             Prefab("Interiors/Interior00" + i, inter.gameObject);
         }
@@ -101,7 +101,6 @@ public static partial class Scenes
         Obj("RT", body.transform).transform.localPosition = new Vector3(0, 0.4f, -2.2f);
         var mesh = Rend("BodyMesh", body.transform, "CarPaint");
         mesh.gameObject.AddComponent<MeshFilter>().sharedMesh = new Mesh { name = "Body" };
-        cpt.CarName = "Car";
         cpt.CarBody = body;
         cpt.CarBodyMehs = mesh.gameObject;
         var win = Rend("Windows", body.transform, "RearLight", "GeneralWindows");
@@ -165,8 +164,6 @@ public static partial class Scenes
         orbit.target.position = new Vector3(0, 0.6f, 0);
         mm.MySpownPoint = Obj("SpownPoint");
         Add<EasyDecal>("FloorDecal").gameObject.AddComponent<DecalUpdate>();
-        mm.ComeCar = Add<AudioSource>("ComeCar");
-        mm.OutCar = Add<AudioSource>("OutCar");
 
         var ui = Obj("GarageCanvas").transform;
         mm.MainMenu = Panel("MainMenu", ui, true);
@@ -205,7 +202,6 @@ public static partial class Scenes
             b.onClick.AddListener(() => { mm.SetWheelsType(n); mm.SetDeffultWheelButton(n); });
             mm.WheelsTypeButtons[i] = b.gameObject;
         }
-        mm.IsBalonText = Text("IsBalonText", mm.wheelShabe.transform);
         mm.TireSmokeButton = new GameObject[7];
         for (int i = 0; i < 7; i++)
         {
@@ -219,7 +215,6 @@ public static partial class Scenes
         mm.RearWindows = Text("RearWindowsText", mm.TextOnGlassMenu.transform);
         var lm = mm.LeasenMenu.transform;
         (mm.rearCarNumberAR, mm.rearCarNumberEN, mm.rearCarCharAR, mm.rearCarCharEN) = (Text("PlateNumberAR", lm), Text("PlateNumberEN", lm), Text("PlateCharAR", lm), Text("PlateCharEN", lm));
-        mm.TestDev = Text("TestDev", ui);
         mm.NextB = Button("NextCar", ui, ">");
         mm.NextB.onClick.AddListener(mm.Next);
         mm.BackB = Button("BackCar", ui, "<");

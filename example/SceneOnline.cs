@@ -1,4 +1,5 @@
 // Scene "Online" lobby part (OnlineMenu, room list, network object, weather) and the cars' online extras.
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -26,7 +27,7 @@ public static partial class Scenes
                 var seat = Obj("Seat" + k, inter.transform).transform;
                 seat.localPosition = new Vector3(k % 2 == 0 ? -0.4f : 0.4f, 0.5f, k < 2 ? 0.3f : -0.6f);
                 Transform P(string n) => Obj(n, seat).transform;
-                inter.DetaCh.raw[k] = new DetaSerializ.DataRaw { PlayerPos = seat, Leftleg = P("Leftleg"), rightLeg = P("rightLeg"), LeftThigh = P("LeftThigh"), RightThigh = P("RightThigh"), IsEmpty = true, PlayerNumber = k };
+                inter.DetaCh.raw[k] = new DetaSerializ.DataRaw { PlayerPos = seat, Leftleg = P("Leftleg"), rightLeg = P("rightLeg"), LeftThigh = P("LeftThigh"), RightThigh = P("RightThigh"), IsEmpty = true };
             }
         }
     }
@@ -44,12 +45,7 @@ public static partial class Scenes
 
     static partial void OnlineLobby()
     {
-        var net = Shared("TrafficCar", "TrafficCar");
-        if (!net.GetComponent<NetWearkManegar>())
-        {
-            net.AddComponent<PhotonView>();
-            net.AddComponent<NetWearkManegar>();
-        }
+        var net = NetObject();
 
         var canvas = Obj("OnlineCanvas");
         var om = canvas.AddComponent<OnlineMenu>();
@@ -72,7 +68,6 @@ public static partial class Scenes
         om.PlyersNum = Text("PlyersNum", om.creatMenu.transform, "2");
 
         var list = Add<ScrollRectItemsAdapterExample>("RoomList", om.JoinMenu.transform);
-        list.xmx = net.GetComponent<NetWearkManegar>();
         var content = Obj("Content", list.transform).AddComponent<RectTransform>();
         typeof(ScrollRectItemsAdapterExample).GetField("_ScrollRectAdapterParams", BindingFlags.NonPublic | BindingFlags.Instance)
             .SetValue(list, new ScrollRectItemsAdapterExample.MyParams
@@ -80,7 +75,6 @@ public static partial class Scenes
                 content = content,
                 itemPrefab = (RectTransform)Resources.Load<GameObject>("UI/RoomRow").transform,
                 randomizeHeightsToggle = UI<Toggle>("RandomHeights", om.JoinMenu.transform),
-                netWearkManegar = list.xmx,
                 SearchText = Text("SearchText", om.searchMenu.transform)
             });
 
@@ -89,21 +83,11 @@ public static partial class Scenes
         storm.AddComponent<UniStormMobileWeatherSystem_C>();
         storm.AddComponent<UnistormScript>().Netx = net;
         storm.SetActive(false);
-        // The main camera spawns my car once in a room; the character camera follows me on foot.
+        // The main camera spawns my car once in a room.
         var hud = Obj("OnlineHud").transform;
-        var cam = MainCamera();
-        cam.AddComponent<RCCCarCamera>();
-        var mgr = cam.AddComponent<RCCCamManager>();
-        mgr.characterCamera = Add<ThirdPersonCamera.CameraController>("CharacterCamera");
-        Off(mgr.characterCamera.gameObject).AddComponent<Camera>();
-        var change = cam.AddComponent<RCCCarChange>();
-        change.Cars = CarPaths;
-        var moves = Off(Obj("Moves", hud));
-        change.CharButtonEvnet = Button("CharButton", moves.transform, "Moves").gameObject;
-        moves.AddComponent<PingMenuDemo>().MoreButtons = System.Array.ConvertAll(new[] { "Armi", "Dow", "HandsUp", "SitDown", "StandUp", "Tablow" }, n => Button(n, moves.transform, n));
+        var change = CarRig(MainCamera(), hud);
         change.UIButtons.InCarButtons = new[] { Button("Gas", hud, "Gas").gameObject };
-        change.UIButtons.OutCarButtons = new[] { moves, Off(Obj("Radial", hud)), Off(Obj("Jump", hud)) };
-        change.UIButtons.FaceCameraToutchBad = Off(Obj("FaceCameraToutchBad", hud));
+        change.UIButtons.OutCarButtons = change.UIButtons.OutCarButtons.Append(Off(Obj("Jump", hud))).ToArray();
 
         // Another player's car (player 1, the room's host), parked ahead on my left, with its owner's
         // decals and wheels as data text; it arrives with the world.

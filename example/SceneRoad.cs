@@ -110,12 +110,7 @@ public static partial class Scenes
     static partial void OnlineRoad()
     {
         RoadRig();
-        var net = Shared("TrafficCar", "TrafficCar");
-        if (!net.GetComponent<NetWearkManegar>())
-        {
-            net.AddComponent<PhotonView>();
-            net.AddComponent<NetWearkManegar>();
-        }
+        NetObject();
         var lm = MapList(Shared("MapSelect"));
         lm.MapSelect = lm.gameObject;
         lm.creatMenu = Shared("creatMenu");
@@ -134,6 +129,18 @@ public static partial class Scenes
         var g = tag != null ? GameObject.FindWithTag(tag)
             : Host.Roots().SelectMany(r => r.GetComponentsInChildren<Transform>(true)).Select(t => t.gameObject).FirstOrDefault(x => x.name == name);
         return g ?? Obj(name, null, tag);
+    }
+
+    // The Online scene's network object (tagged "TrafficCar", with a PhotonView), shared by the scene's parts.
+    public static GameObject NetObject()
+    {
+        var g = Shared("TrafficCar", "TrafficCar");
+        if (!g.GetComponent<NetWearkManegar>())
+        {
+            g.AddComponent<PhotonView>();
+            g.AddComponent<NetWearkManegar>();
+        }
+        return g;
     }
 
     // The scene's main camera (tagged "MainCamera", with a Camera), shared by the scene's parts.

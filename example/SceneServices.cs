@@ -73,15 +73,11 @@ public static partial class Scenes
     // ScreenShootCamera on the main camera. Both objects are shared with the driving part.
     static partial void CityServices()
     {
-        var gm = GameObject.FindWithTag("GameMan") ?? Obj("GameMan", null, "GameMan");
+        var gm = Shared("GameMan", "GameMan");
         var ads = gm.GetComponent<GameAds>() ?? gm.AddComponent<GameAds>();
         ads.ShowBannerOnStart = true;
-        var ui = gm.GetComponent<InGameScript_Ui>();
-        if (ui && !ui.HideBanner) ui.HideBanner = ads;
 
-        var cam = GameObject.FindWithTag("MainCamera");
-        if (!cam) (cam = Obj("Main Camera", null, "MainCamera")).AddComponent<Camera>();
-        var shot = cam.AddComponent<ScreenShootCamera>();
+        var shot = MainCamera().AddComponent<ScreenShootCamera>();
         var hud = Obj("ShotHud");
         Button("ScreenShot", hud.transform, "Shot").onClick.AddListener(shot.ScreenShot);
         shot.SetThemActiveFalse = new[] { hud };

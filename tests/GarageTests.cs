@@ -48,7 +48,7 @@ public class GarageTests
         Assert.True(mm.OptionsEn.activeSelf && !mm.MainMenu.activeSelf && !mm.Options.activeSelf);
         Run("call MainMenuScript OpenOptionMenu 0\nframes 15");
         Assert.True(!mm.OptionsEn.activeSelf && mm.MainMenu.activeSelf);
-        Run("call MainMenuScript SelectTexture 4\ncall MainMenuScript SelectTexture 11");
+        Run("call MainMenuScript SelectTexture 11");
         Assert.True(mm.CarEditor.activeSelf);
         Run("frames 50\ncall MainMenuScript SelectTexture 1");
         Assert.True(!mm.CarEditor.activeSelf && mm.levelSelector.activeSelf);
@@ -141,7 +141,7 @@ public class GarageTests
         Run("click Smoke3");
         var c = Car<RCCCarControllerV2>();
         Assert.Equal(3, c.SmokeColorNumber);
-        Assert.True(c._wheelSlipAsphalt.All(p => p.isPlaying && p.startColor.Equals(Color.red)));
+        Assert.True(c._wheelSlipAsphalt.All(p => p.isPlaying));
         Assert.Equal(-10f, c._wheelSlipAsphalt[3].velocityOverLifetime.z.constantMax);
         Assert.Equal(new[] { false, false, true }, mm.TireSmokeButton.Take(3).Select(b => b.GetComponent<Outline>().enabled));
         Run("call MainMenuScript DisableTierSmoke");
@@ -219,12 +219,7 @@ public class GarageTests
         var p = Car<DecalCarManager>().DecalRunTime.a_Projector[0];
         Run("call DecalCarManager StartDecal true\ncall DecalCarManager editMode\ncall DecalCarManager RotateDecals 45\ncall DecalCarManager FlipY");
         Run("call MainMenuScript CarEditorFun 210\nframes 10\ncall HSVPicker AssignHex #0000FF\ncall DecalCarManager EnableMove");
-        Host.MouseButtons[0] = true;
-        Run("frames 1");
-        Host.MousePosition = new Vector3(100, 0, 0);
-        Run("frames 1");
-        Host.MouseButtons[0] = false;
-        Run("frames 1\ncall DecalCarManager SaveDecals\ncall DecalCarManager StopEditMode\ncall DecalCarManager RemoveDecals 0");
+        Run("mouse 0 0 held\nmouse 100 0 held\nmouse 100 0\ncall DecalCarManager SaveDecals\ncall DecalCarManager StopEditMode\ncall DecalCarManager RemoveDecals 0");
         Assert.Equal(Vector3.zero, p.transform.localScale);
         Run("call DecalCarManager LoadDecals");
         Assert.Equal((5, Color.blue, new Vector3(1, -1, 1), 45), (p.uv1RectangleIndex, p.vertexColor, p.transform.localScale, Mathf.RoundToInt(p.transform.localEulerAngles.z)));

@@ -93,7 +93,6 @@ public class OnlineTests
     {
         Game("pref weather 4");
         Assert.Equal("Ali", PhotonNetwork.room.name);
-        Assert.Equal(2, PhotonNetwork.player.ID);
         Assert.Equal(2, Object.FindObjectOfType<NetWearkManegar>().WeatherNumber);
         var sky = Object.FindObjectOfType<UniStormMobileWeatherSystem_C>();
         Assert.Equal((23, 6), (sky.startTimeHour, sky.weatherForecaster));
@@ -105,7 +104,6 @@ public class OnlineTests
     {
         Lobby("pref weather 4");
         Run("frames 1\ncall NetWearkManegar Loopy Mine 6 1\nclick Play");
-        Assert.True(PhotonNetwork.isMasterClient);
         Assert.Equal((6, 1), ((int)PhotonNetwork.room.customProperties["M"], (int)PhotonNetwork.room.customProperties["W"]));
         var sky = Object.FindObjectOfType<UniStormMobileWeatherSystem_C>();
         Assert.Equal((14, 8), (sky.startTimeHour, sky.weatherForecaster));

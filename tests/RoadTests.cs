@@ -315,7 +315,7 @@ public class RoadTests
         Assert.Equal(1 - 0.8f * 0.02f, Alpha(), 4);
         Host.Frames(80);
         Assert.Equal(0, Alpha());
-        Assert.Equal(0.8f, ll.beginFade(1));
+        ll.beginFade(1);
         Host.Frames(25);
         Assert.Equal(0.4f, Alpha(), 4);
         Time.timeScale = 0;

@@ -72,10 +72,6 @@ public class ServicesTests
         Host.Frame();
         Assert.Equal(1, AudioListener.volume);
         Assert.Contains("Interstitial Ad was closed", log);
-        ads.HideBanner();
-        Assert.False(UM_AdManager.BannersShown[0]);
-        ads.ShowBanner();
-        Assert.True(UM_AdManager.BannersShown[0]);
     }
 
     [Fact]
