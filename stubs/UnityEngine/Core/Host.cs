@@ -76,9 +76,9 @@ namespace UnityEngine
 
         public static void LoadScene(string name) => SceneManager.LoadScene(name);
 
-        public static void Frame(float dt = 0.02f)
+        public static void Frame()
         {
-            Time.Advance(dt);
+            Time.Advance(0.02f);
             Input.Advance();
             MonoBehaviour[] all = behaviours.ToArray();
             foreach (MonoBehaviour b in all)
@@ -109,9 +109,9 @@ namespace UnityEngine
             Input.down.Clear();
         }
 
-        public static void Frames(int n, float dt = 0.02f)
+        public static void Frames(int n)
         {
-            for (int i = 0; i < n; i++) Frame(dt);
+            for (int i = 0; i < n; i++) Frame();
         }
 
         // The scene's root objects, inactive ones included, in creation order.
@@ -119,7 +119,7 @@ namespace UnityEngine
 
         public static void PressKey(KeyCode key) => Input.next.Add(key);
         public static void SetAxis(string name, float v) => Input.axes[name] = v;
-        public static void Collide(GameObject a, GameObject b, bool exit = false) => Physics.Deliver(a, b, exit);
+        public static void Collide(GameObject a, GameObject b) => Physics.Deliver(a, b);
 
         static bool Runs(MonoBehaviour b) =>
             !b.dead && b.awoken && b.enabled && b.gameObject.activeInHierarchy && b.gameObject.InScene;
@@ -167,7 +167,7 @@ namespace UnityEngine
 
         internal static void Deactivate(MonoBehaviour b, bool stopRoutines)
         {
-            if (stopRoutines) Stop(b, c => true);
+            if (stopRoutines) Stop(b);
             if (!b.enableSent) return;
             b.enableSent = false;
             Call(b, "OnDisable");
@@ -216,9 +216,9 @@ namespace UnityEngine
             foreach (Transform t in g.transform.kids.ToArray()) KillTree(t.gameObject);
         }
 
-        internal static Coroutine Run(MonoBehaviour b, IEnumerator it, string method)
+        internal static Coroutine Run(MonoBehaviour b, IEnumerator it)
         {
-            var c = new Coroutine { it = it, owner = b, method = method };
+            var c = new Coroutine { it = it, owner = b };
             if (it == null) c.done = true;
             else if (b.gameObject != null && !b.gameObject.activeInHierarchy)
             {
@@ -236,23 +236,17 @@ namespace UnityEngine
         static void Step(Coroutine c)
         {
             c.frame = Time.frameCount;
-            while (true)
+            bool more;
+            try { more = c.it.MoveNext(); }
+            catch (Exception e) { Debug.LogException(e); more = false; }
+            if (!more || c.done)
             {
-                bool more;
-                try { more = c.it.MoveNext(); }
-                catch (Exception e) { Debug.LogException(e); more = false; }
-                if (!more || c.done)
-                {
-                    c.done = true;
-                    foreach (Coroutine p in routines.ToArray()) if (p.wait == c && !p.done) Step(p);
-                    return;
-                }
-                object w = c.it.Current;
-                if (w is IEnumerator inner) w = Run(c.owner, inner, null);
-                if (w is WaitForSeconds s) c.until = Time.now + s.seconds;
-                c.wait = w;
-                if (!(w is Coroutine o && o.done)) return;
+                c.done = true;
+                return;
             }
+            object w = c.it.Current;
+            if (w is WaitForSeconds s) c.until = Time.now + s.seconds;
+            c.wait = w;
         }
 
         static void Resume(bool endOfFrame)
@@ -270,8 +264,6 @@ namespace UnityEngine
                         _ when endOfFrame || c.frame == Time.frameCount => false,
                         WaitForSeconds _ => Time.now >= c.until - 1e-6,
                         WaitUntil u => u.predicate(),
-                        Coroutine o => o.done,
-                        AsyncOperation a => a.isDone,
                         _ => true
                     };
                 }
@@ -281,9 +273,9 @@ namespace UnityEngine
             routines.RemoveAll(c => c.done);
         }
 
-        internal static void Stop(MonoBehaviour b, Predicate<Coroutine> which)
+        internal static void Stop(MonoBehaviour b)
         {
-            foreach (Coroutine c in routines) if (c.owner == (object)b && which(c)) c.done = true;
+            foreach (Coroutine c in routines) if (c.owner == (object)b) c.done = true;
         }
     }
 
@@ -293,7 +285,6 @@ namespace UnityEngine
     {
         internal IEnumerator it;
         internal MonoBehaviour owner;
-        internal string method;
         internal object wait;
         internal double until;
         internal int frame;
@@ -314,8 +305,5 @@ namespace UnityEngine
         public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
     }
 
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get; internal set; }
-    }
+    public class AsyncOperation : YieldInstruction { }
 }

@@ -24,17 +24,15 @@ namespace UnityEngine
 
         internal virtual Object CloneAsset() => (Object)MemberwiseClone();
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, false, null);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays = false) where T : Object =>
-            (T)Clone(original, parent, worldPositionStays, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent = null) where T : Object =>
-            (T)Clone(original, parent, true, t => { t.position = position; t.rotation = rotation; });
+        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
+            (T)Clone(original, t => { t.position = position; t.rotation = rotation; });
 
         public static void Destroy(Object obj, float t = 0f)
         {
             if (obj != null) Host.doomed.Add((obj, Time.now + t));
         }
-        public static void DestroyObject(Object obj, float t = 0f) => Destroy(obj, t);
+        public static void DestroyObject(Object obj) => Destroy(obj);
         public static void DestroyImmediate(Object obj, bool allowDestroyingAssets = false) => Host.Kill(obj);
 
         public static Object[] FindObjectsOfType(Type type)
@@ -57,7 +55,7 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 
         // Instantiate: copies the GameObject tree (or clones a plain asset), remapping references into the copy.
-        static Object Clone(Object original, Transform parent, bool worldStays, Action<Transform> pose)
+        static Object Clone(Object original, Action<Transform> pose)
         {
             GameObject src = original as GameObject ?? (original as Component)?.gameObject;
             if (src == null)
@@ -72,12 +70,11 @@ namespace UnityEngine
                 if (p.Key is Component) CopyFields(p.Key, p.Value, map);
             copy.name = src.name + "(Clone)";
             Transform t = copy.transform;
-            if (src.transform.parent != null && (parent == null || worldStays))
+            if (src.transform.parent != null)
             {
                 t.localPosition = src.transform.position;
                 t.localRotation = src.transform.rotation;
             }
-            if (parent != null) t.Attach(parent, worldStays);
             pose?.Invoke(t);
             if (copy.activeInHierarchy) Host.Propagate(copy, true);
             return (Object)map[original];
@@ -177,13 +174,11 @@ namespace UnityEngine
         internal bool self = true, asset;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             this.name = name;
             Host.objects.Add(this);
             Add(typeof(Transform));
-            foreach (Type t in components) AddComponent(t);
         }
 
         public Transform transform => tf;
@@ -239,9 +234,9 @@ namespace UnityEngine
         public Component GetComponent(Type type) => comps.Find(type.IsInstanceOfType);
         public T[] GetComponents<T>() => comps.FindAll(c => c is T).ConvertAll(c => (T)(object)c).ToArray();
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
+        public T GetComponentInChildren<T>()
         {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
+            T[] all = GetComponentsInChildren<T>();
             return all.Length > 0 ? all[0] : default;
         }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -280,13 +275,11 @@ namespace UnityEngine
 
         public GameObject gameObject => go;
         public Transform transform => go?.tf;
-        public string tag { get => go.tag; set => go.tag = value; }
         public override string name { get => go?.name; set => go.name = value; }
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
         public T[] GetComponents<T>() => go.GetComponents<T>();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
+        public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
+        public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
     }
 
     public class Behaviour : Component
@@ -315,8 +308,7 @@ namespace UnityEngine
 
         public static void print(object message) => Debug.Log(message);
 
-        public Coroutine StartCoroutine(IEnumerator routine) => Host.Run(this, routine, null);
-        public Coroutine StartCoroutine(string methodName) => Host.Run(this, (IEnumerator)Host.Call(this, methodName), methodName);
+        public Coroutine StartCoroutine(IEnumerator routine) => Host.Run(this, routine);
 
         public void Invoke(string methodName, float time) =>
             Host.invokes.Add(new Host.Timer { owner = this, method = methodName, at = Time.now + time, frame = Time.frameCount });

@@ -34,7 +34,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0, Escape = 27, Joystick1Button1 = 351
+        Escape = 27, Joystick1Button1 = 351
     }
 
     public static class Input
@@ -65,8 +65,8 @@ namespace UnityEngine
     public static class Debug
     {
         static string Text(object m) => m == null ? "Null" : m.ToString();
-        public static void Log(object message, Object context = null) => Host.Log?.Invoke(Text(message));
-        public static void LogError(object message, Object context = null) => Host.Log?.Invoke("Error: " + Text(message));
+        public static void Log(object message) => Host.Log?.Invoke(Text(message));
+        public static void LogError(object message) => Host.Log?.Invoke("Error: " + Text(message));
         public static void LogException(Exception e) =>
             Host.Log?.Invoke("Exception: " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n')[0].Trim());
         public static void DrawRay(Vector3 start, Vector3 dir, Color color = default) { }
@@ -106,7 +106,7 @@ namespace UnityEngine
         }
 
         public static int GetInt(string key, int defaultValue = 0) => store.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0f) => store.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
+        public static float GetFloat(string key) => store.TryGetValue(key, out object v) && v is float f ? f : 0f;
         public static string GetString(string key, string defaultValue = "") => store.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
         public static void SetInt(string key, int value) => Put(key, value);
         public static void SetFloat(string key, float value) => Put(key, value);
@@ -126,10 +126,9 @@ namespace UnityEngine
         public static Object Load(string path, Type systemTypeInstance)
         {
             Object o = Load(path);
-            if (o is GameObject g && typeof(Component).IsAssignableFrom(systemTypeInstance)) return g.GetComponent(systemTypeInstance);
             return systemTypeInstance.IsInstanceOfType(o) ? o : null;
         }
-        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true };
+        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
     }
 
     public static class Application
@@ -153,7 +152,6 @@ namespace UnityEngine
     {
         internal Type[] types;
         public RequireComponent(Type type) { types = new[] { type }; }
-        public RequireComponent(Type type, Type type2) { types = new[] { type, type2 }; }
     }
 }
 
@@ -171,7 +169,7 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         static string active = "";
-        static (string name, AsyncOperation op, int frame)? pending;
+        static (string name, int frame)? pending;
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
         internal static void Reset()
@@ -206,19 +204,16 @@ namespace UnityEngine.SceneManagement
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
             if (!Known(sceneName)) return null;
-            var op = new AsyncOperation();
-            pending = (sceneName, op, Time.frameCount);
-            return op;
+            pending = (sceneName, Time.frameCount);
+            return new AsyncOperation();
         }
 
         internal static void Tick()
         {
             if (pending == null || Time.frameCount <= pending.Value.frame) return;
-            AsyncOperation op = pending.Value.op;
             string name = pending.Value.name;
             pending = null;
             LoadScene(name);
-            op.isDone = true;
         }
     }
 }

@@ -10,11 +10,9 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1f;
         public bool isPlaying { get; private set; }
 
         public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
     }
 
     public static class AudioListener
@@ -26,25 +24,23 @@ namespace UnityEngine
     {
     }
 
-    // Parameters are kept by name; a trigger reads back through GetBool until reset.
+    // Triggers are kept by name; a trigger stays set and reads back through GetBool.
     public class Animator : Behaviour
     {
         public RuntimeAnimatorController runtimeAnimatorController;
-        Dictionary<string, float> parameters;
+        HashSet<string> triggers;
 
-        Dictionary<string, float> P => parameters ??= new Dictionary<string, float>();
+        HashSet<string> T => triggers ??= new HashSet<string>();
 
-        public void SetFloat(string name, float value) => P[name] = value;
-        public float GetFloat(string name) => P.TryGetValue(name, out float v) ? v : 0f;
-        public bool GetBool(string name) => GetFloat(name) != 0f;
-        public void SetTrigger(string name) => P[name] = 1f;
+        public bool GetBool(string name) => T.Contains(name);
+        public void SetTrigger(string name) => T.Add(name);
     }
 
     public class ParticleSystem : Component
     {
         public bool isPlaying { get; private set; }
         public Color startColor = Color.white;
-        MinMaxCurve vx, vy, vz;
+        MinMaxCurve vz;
 
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
@@ -55,18 +51,12 @@ namespace UnityEngine
         public struct VelocityOverLifetimeModule
         {
             internal ParticleSystem ps;
-            public MinMaxCurve x { get => ps.vx; set => ps.vx = value; }
-            public MinMaxCurve y { get => ps.vy; set => ps.vy = value; }
             public MinMaxCurve z { get => ps.vz; set => ps.vz = value; }
         }
 
         public struct MinMaxCurve
         {
-            public float constant, constantMin, constantMax;
-
-            public MinMaxCurve(float constant) { this.constant = constantMin = constantMax = constant; }
-
-            public static implicit operator MinMaxCurve(float constant) => new MinMaxCurve(constant);
+            public float constantMax;
         }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for Unity's physics: colliders and rigidbodies as data, box ray casts, host-delivered contacts.
 namespace UnityEngine
 {
-    public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
+    public enum RigidbodyInterpolation { None, Interpolate }
 
     public class Rigidbody : Component
     {
@@ -34,40 +34,32 @@ namespace UnityEngine
 
     public class CapsuleCollider : Collider
     {
-        public Vector3 center;
         public float radius = 0.5f, height = 2f;
         internal override Vector3 Size => new Vector3(2f * radius, Mathf.Max(height, 2f * radius), 2f * radius);
-        internal override Vector3 Center => center;
     }
 
     public class WheelCollider : Collider
     {
-        public Vector3 center;
         public float radius = 0.5f, suspensionDistance = 0.3f;
         internal override Vector3 Size => Vector3.one * (2f * radius);
-        internal override Vector3 Center => center;
     }
 
     public class Collision
     {
         public GameObject gameObject;
-        public Collider collider;
-        public Transform transform => gameObject.transform;
     }
 
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
         public float distance;
-        public Transform transform => collider != null ? collider.transform : null;
     }
 
     public static class Physics
     {
-        // The nearest enabled collider whose box the ray enters within maxDistance
+        // The nearest enabled collider whose box the ray enters
         // (a ray starting inside a box does not hit it, as in Unity).
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity)
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
         {
             hitInfo = default;
             Vector3 d = direction.normalized;
@@ -88,8 +80,8 @@ namespace UnityEngine
                     near = Mathf.Max(near, Mathf.Min(a, b));
                     far = Mathf.Min(far, Mathf.Max(a, b));
                 }
-                if (near >= 0f && near <= far && near <= maxDistance && (hitInfo.collider == null || near < hitInfo.distance))
-                    hitInfo = new RaycastHit { collider = c, distance = near, point = origin + d * near };
+                if (near >= 0f && near <= far && (hitInfo.collider == null || near < hitInfo.distance))
+                    hitInfo = new RaycastHit { collider = c, distance = near };
             }
             return hitInfo.collider != null;
         }
@@ -97,18 +89,17 @@ namespace UnityEngine
         static float Axis(Vector3 v, int i) => i == 0 ? v.x : i == 1 ? v.y : v.z;
 
         // Host.Collide forwards here: triggers if either collider is a trigger, else collisions, to both objects.
-        internal static void Deliver(GameObject a, GameObject b, bool exit)
+        internal static void Deliver(GameObject a, GameObject b)
         {
             Collider ca = a.GetComponentInChildren<Collider>(), cb = b.GetComponentInChildren<Collider>();
-            string phase = exit ? "Exit" : "Enter";
             if ((ca != null && ca.isTrigger) || (cb != null && cb.isTrigger))
             {
-                a.SendMessage("OnTrigger" + phase, cb);
-                b.SendMessage("OnTrigger" + phase, ca);
+                a.SendMessage("OnTriggerEnter", cb);
+                b.SendMessage("OnTriggerEnter", ca);
                 return;
             }
-            a.SendMessage("OnCollision" + phase, new Collision { gameObject = b, collider = cb });
-            b.SendMessage("OnCollision" + phase, new Collision { gameObject = a, collider = ca });
+            a.SendMessage("OnCollisionEnter", new Collision { gameObject = b });
+            b.SendMessage("OnCollisionEnter", new Collision { gameObject = a });
         }
     }
 }

@@ -69,42 +69,29 @@ namespace UnityEngine
         public Matrix4x4 transform;
     }
 
-    // Getters hand out copies and setters store copies, so the arrays are never shared.
+    // Getters hand out copies and setters store copies; the arrays are replaced, never written in place.
     public class Mesh : Object
     {
         internal MeshFilter owner;
-        Vector3[] verts = new Vector3[0], norms = new Vector3[0];
-        int[] tris = new int[0];
+        Vector3[] verts = new Vector3[0];
 
         public Vector3[] vertices { get => (Vector3[])verts.Clone(); set => verts = (Vector3[])value.Clone(); }
 
         public void RecalculateBounds() { }
 
-        public void RecalculateNormals()
-        {
-            norms = new Vector3[verts.Length];
-            for (int i = 0; i + 2 < tris.Length; i += 3)
-            {
-                Vector3 n = Vector3.Cross(verts[tris[i + 1]] - verts[tris[i]], verts[tris[i + 2]] - verts[tris[i]]);
-                for (int k = 0; k < 3; k++) norms[tris[i + k]] += n;
-            }
-            for (int i = 0; i < norms.Length; i++) norms[i] = norms[i].normalized;
-        }
+        public void RecalculateNormals() { }
 
         public void Optimize() { }
 
         public void CombineMeshes(CombineInstance[] combine)
         {
             var v = new List<Vector3>();
-            var t = new List<int>();
             foreach (CombineInstance c in combine)
             {
                 if (c.mesh == null) continue;
-                foreach (int i in c.mesh.tris) t.Add(i + v.Count);
                 foreach (Vector3 p in c.mesh.verts) v.Add(c.transform.MultiplyPoint3x4(p));
             }
             verts = v.ToArray();
-            tris = t.ToArray();
         }
 
         internal override Object CloneAsset()
@@ -142,17 +129,10 @@ namespace UnityEngine
     }
 
     // material/materials give this renderer its own instances "<name> (Instance)" on first read;
-    // sharedMaterial(s) are the assets as assigned.
+    // sharedMaterials are the assets as assigned.
     public class Renderer : Component
     {
-        public bool enabled = true;
         Material[] mats = new Material[0];
-
-        public Material sharedMaterial
-        {
-            get => mats.Length > 0 ? mats[0] : null;
-            set { if (mats.Length == 0) mats = new Material[1]; mats[0] = value; }
-        }
 
         public Material[] sharedMaterials { get => (Material[])mats.Clone(); set => mats = (Material[])value.Clone(); }
 
@@ -167,7 +147,7 @@ namespace UnityEngine
         public Material material
         {
             get => mats.Length > 0 ? Own(0) : null;
-            set { sharedMaterial = value; Take(value); }
+            set { if (mats.Length == 0) mats = new Material[1]; mats[0] = value; Take(value); }
         }
 
         public Material[] materials
@@ -196,21 +176,12 @@ namespace UnityEngine
 
     public struct LOD
     {
-        public float screenRelativeTransitionHeight;
-        public Renderer[] renderers;
-
-        public LOD(float screenRelativeTransitionHeight, Renderer[] renderers)
-        {
-            this.screenRelativeTransitionHeight = screenRelativeTransitionHeight;
-            this.renderers = renderers;
-        }
+        public LOD(float screenRelativeTransitionHeight, Renderer[] renderers) { }
     }
 
     public class LODGroup : Component
     {
-        LOD[] lods = new LOD[0];
-
-        public void SetLODs(LOD[] scriptingLODs) => lods = (LOD[])scriptingLODs.Clone();
+        public void SetLODs(LOD[] scriptingLODs) { }
         public void RecalculateBounds() { }
     }
 
@@ -221,7 +192,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f, depth;
+        public float fieldOfView = 60f;
 
         // The enabled Camera on an active object tagged "MainCamera".
         public static Camera main
@@ -238,7 +209,7 @@ namespace UnityEngine
         }
     }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAnchor { UpperLeft, UpperCenter, LowerLeft = 6 }
 
     // Immediate-mode GUI: keeps the state the scripts set; drawing is a no-op.
     public static class GUI
