@@ -50,9 +50,9 @@ public class CameraFacingBillboard : MonoBehaviour
     {
         if (amActive)
         {
-            // Forward points along the camera's back vector, with up matching the camera's up.
-            // m_Camera must be set whenever amActive is true.
-            this.gameObject.transform.LookAt(this.gameObject.transform.position + m_Camera.transform.rotation * Vector3.back,
+            // Forward points along the camera's forward vector, with up matching the camera's up, so
+            // the UI faces the camera. m_Camera must be set whenever amActive is true.
+            this.gameObject.transform.LookAt(this.gameObject.transform.position + m_Camera.transform.rotation * Vector3.forward,
                 m_Camera.transform.rotation * Vector3.up);
         }
     }

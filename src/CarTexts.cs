@@ -272,8 +272,8 @@ public class CarTexts : MonoBehaviour {
 			// after the rebuild. Both wheels on an axle use the first wheel's value.
 			WheelsColliders [0].GetComponent<WheelCollider> ().radius = TireSizex [0].radiusOfTire;
 			WheelsColliders [1].GetComponent<WheelCollider> ().radius = TireSizex [0].radiusOfTire;
-			WheelsColliders [2].GetComponent<WheelCollider> ().radius = TireSizex [0].radiusOfTire;
-			WheelsColliders [3].GetComponent<WheelCollider> ().radius = TireSizex [0].radiusOfTire;
+			WheelsColliders [2].GetComponent<WheelCollider> ().radius = TireSizex [2].radiusOfTire;
+			WheelsColliders [3].GetComponent<WheelCollider> ().radius = TireSizex [2].radiusOfTire;
 			GetSlidUpdateForMat (false);
 			GetDiskUpdateForMat (false);
 			RimMaterials ();
@@ -311,8 +311,8 @@ public class CarTexts : MonoBehaviour {
 			TireSizex [3].CreateWheel ();
 			WheelsColliders [0].GetComponent<WheelCollider> ().radius = TireSizex [0].radiusOfTire;
 			WheelsColliders [1].GetComponent<WheelCollider> ().radius = TireSizex [0].radiusOfTire;
-			WheelsColliders [2].GetComponent<WheelCollider> ().radius = TireSizex [0].radiusOfTire;
-			WheelsColliders [3].GetComponent<WheelCollider> ().radius = TireSizex [0].radiusOfTire;
+			WheelsColliders [2].GetComponent<WheelCollider> ().radius = TireSizex [2].radiusOfTire;
+			WheelsColliders [3].GetComponent<WheelCollider> ().radius = TireSizex [2].radiusOfTire;
 			GetSlidUpdateForMat (false);
 			GetDiskUpdateForMat (false);
 			RimMaterials ();

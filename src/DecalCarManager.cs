@@ -59,7 +59,7 @@ public class DecalCarManager : MonoBehaviour
         // Parenting to the chassis makes the decals move with the car body rather than the root.
         DecalObj.transform.parent = GetComponent<RCCCarControllerV2>().chassis.transform;
         DecalObj.transform.localPosition = new Vector3(0, 0, 0);
-        DecalObj.transform.localRotation = new Quaternion(0, 0, 0, 0);
+        DecalObj.transform.localRotation = Quaternion.identity;
         
         // Only the first affected mesh filter is replaced, so decals project onto the car body
         // mesh.
@@ -118,7 +118,7 @@ public class DecalCarManager : MonoBehaviour
             // changed it after Awake.
             yield return new WaitForSeconds(1);
             DecalObj.transform.localPosition = new Vector3(0, 0, 0);
-            DecalObj.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            DecalObj.transform.localRotation = Quaternion.identity;
         }
 
         // The lookup relies on the clone name Unity gives the "CarDecals" instance created in

@@ -80,8 +80,8 @@ public class InterAction : MonoBehaviour
     }
 
     /// <summary>
-    /// Turns every effector weight to 0 so the pose goes back to the animation, but Update sets
-    /// them back to full on the next frame.
+    /// Turns every effector weight to 0 so the pose goes back to the animation, and stops Update
+    /// from pinning them again until the component is enabled once more.
     /// </summary>
     public void ReSet()
     {
@@ -108,5 +108,6 @@ public class InterAction : MonoBehaviour
 
         IK.solver.rightShoulderEffector.positionWeight = 0;
         IK.solver.rightShoulderEffector.rotationWeight = 0;
+        enabled = false;
     }
 }

@@ -55,6 +55,15 @@ public class LeaderBoardAndArch : MonoBehaviour
 
     }
 
+    void OnDestroy()
+    {
+        GooglePlayConnection.ActionPlayerConnected -= OnPlayerConnected;
+        GooglePlayConnection.ActionPlayerDisconnected -= OnPlayerDisconnected;
+        GooglePlayConnection.ActionConnectionResultReceived -= OnConnectionResult;
+        GooglePlayManager.ActionScoreSubmited -= OnScoreSbumitted;
+        GooglePlayManager.ActionScoresListLoaded -= ActionScoreRequestReceived;
+    }
+
     /// <summary>
     /// Open UI for leaderboard
     /// </summary>

@@ -35,6 +35,12 @@ public class LeadrBoardAndArchevmentsISOAndroid : BaseIOSFeaturePreview {
     }
 
 
+    void OnDestroy()
+    {
+        UM_GameServiceManager.OnPlayerConnected -= OnPlayerConnected;
+        UM_GameServiceManager.OnPlayerDisconnected -= OnPlayerDisconnected;
+    }
+
     //open the ui
     public void ShowLeadersFuckers()
     {

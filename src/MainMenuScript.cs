@@ -704,7 +704,9 @@ public class MainMenuScript : MonoBehaviour {
 
 	IEnumerator WaitColliders (){
 		yield return new WaitForSeconds (2f);
-		GetComponent<Camera> ().transform.FindChild ("protected").gameObject.SetActive (true);
+		// Entering the interior again meanwhile keeps it off.
+		if (!InteriorObj)
+			GetComponent<Camera> ().transform.FindChild ("protected").gameObject.SetActive (true);
 	}
 	/// <summary>
 	/// Wraps at both ends: the index is set to -1 or to Length, and the method calls itself once so

@@ -120,9 +120,9 @@ public class ScrollRectItemsAdapterExample : MonoBehaviour
 					capacity++;
 				}
 			}
-			_Data.Capacity = capacity;
-			_ScrollRectItemsAdapter.ChangeItemCountTo(capacity);
 		}
+		_Data.Capacity = capacity;
+		_ScrollRectItemsAdapter.ChangeItemCountTo(capacity);
 	}
 
 	/// <summary>
@@ -170,9 +170,9 @@ public class ScrollRectItemsAdapterExample : MonoBehaviour
 
 
 			}
-			_Data.Capacity = capacity;
-			_ScrollRectItemsAdapter.ChangeItemCountTo(capacity);
 		}
+		_Data.Capacity = capacity;
+		_ScrollRectItemsAdapter.ChangeItemCountTo(capacity);
 	}
 
 

@@ -186,7 +186,7 @@ public class DrivingTests
         Assert.False(Go("CinematicCamera"));
         Assert.True(Go("PlayCamera"));
         var bb = Find<CameraFacingBillboard>();
-        Assert.True(Near(bb.transform.forward, -Camera.main.transform.forward));
+        Assert.True(Near(bb.transform.forward, Camera.main.transform.forward));
         Run("call CameraFacingBillboard Scalx");
         Assert.Equal(new Vector3(2.8f, 2.8f, 2.8f), bb.transform.localScale);
         Run("call CameraFacingBillboard Scaly");
@@ -276,10 +276,8 @@ public class DrivingTests
 
         var ia = Find<InterAction>();
         Assert.Equal(ia.RightThigh.position, ia.IK.solver.rightThighEffector.position);
-        ia.ReSet();
+        Run("call InterAction ReSet\nframes 1");
         Assert.Equal(0f, ia.IK.solver.leftShoulderEffector.positionWeight);
-        Run("frames 1");
-        Assert.Equal(0.5f, ia.IK.solver.leftShoulderEffector.positionWeight);
         var at = Car.transform.position;
         Run("axis Vertical 1\nframes 100");
         Assert.False(Near(at, Car.transform.position, 5));

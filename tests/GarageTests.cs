@@ -178,6 +178,9 @@ public class GarageTests
         Assert.All(w, c => Assert.Equal(0.335f, c.radius, 4));
         Run("set CarTexts ChangeType 2\ncall CarTexts TireSize 50\ncall CarTexts WheelsWidth 250.7");
         Assert.Equal((0.335f, 0.479f, 250, 297), (w[1].radius, w[3].radius, t.TireSizex[2].width, t.TireSizex[0].width));
+        // On both axles at once each axle's colliders take its own wheel's radius.
+        Run("set CarTexts ChangeType 0\ncall CarTexts RimsSize 20");
+        Assert.Equal((0.335f, 0.479f), (w[1].radius, w[3].radius));
         var side = t.TireSizex[2].model1.GetComponent<MeshFilter>().sharedMesh.vertices;
         Assert.Equal(0.3f * 0.68f * 0.958f / 0.508f, side[0].z, 4);
         Assert.Equal(-0.3f, side[36].y, 4);
@@ -191,6 +194,8 @@ public class GarageTests
         Assert.Equal(("Tire_2", Color.red), (t.TireSizex[3].model1.GetComponent<MeshRenderer>().material.mainTexture.name, t.TireSizex[2].rim.GetComponent<MeshRenderer>().material.color));
         Run("call MainMenuScript CarEditorFun 10\nframes 10\ncall HSVPicker AssignHex #00FF00");
         Assert.Equal(Color.green, Car<ColorPickerTester>().CarWindwosBody.GetComponent<MeshRenderer>().sharedMaterials[1].color);
+        Run("set CarTexts ChangeType 1\ncall CarTexts RimsSize 18\nset CarTexts ChangeType 0\ncall CarTexts TireSize 40");
+        Assert.Equal((t.TireSizex[0].radiusOfTire, t.TireSizex[2].radiusOfTire), (w[1].radius, w[3].radius));
     }
 
     [Fact]

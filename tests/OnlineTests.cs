@@ -70,6 +70,9 @@ public class OnlineTests
         Run("room علي 3 8 M=5 W=4\nroom Bob 1 4\ncall OnlineMenu OMenu 2\ncall ScrollRectItemsAdapterExample CreateListOfRooms");
         Assert.Equal(new[] { "ﻲﻠﻋ|ﺮﻴﺠﻔﺗ|ﺭﺎﻬﻧ|3/8", "Bob|ﺔﻨﻳﺪﻣ ﻂﺧ|ﺮﻃﺎﻣ ﻞﻴﻟ|1/4" }, Rows());
         Assert.Equal(new[] { "علي", "Bob" }, Object.FindObjectsOfType<JoinRoomButton>().Select(j => j.RoomName));
+        PhotonNetwork.Reset();
+        Run("call ScrollRectItemsAdapterExample SearchRoomName");
+        Assert.Empty(Rows());
     }
 
     [Fact]
@@ -86,6 +89,10 @@ public class OnlineTests
         Assert.Equal(new[] { "ali|TestM|TestW|2/8" }, Rows());
         Run("set ScrollRectItemsAdapterExample _ScrollRectAdapterParams.SearchText.text \"\"\ncall ScrollRectItemsAdapterExample SearchRoomName");
         Assert.Equal(3, Rows().Length);
+        // With the connection lost the room list is empty, and filtering shows no rows.
+        PhotonNetwork.Reset();
+        Run("call ScrollRectItemsAdapterExample CreateOfMaps 1");
+        Assert.Empty(Rows());
     }
 
     [Fact]

@@ -72,6 +72,10 @@ public class ServicesTests
         Host.Frame();
         Assert.Equal(1, AudioListener.volume);
         Assert.Contains("Interstitial Ad was closed", log);
+        // Nothing is loaded any more, so a second call shows no ad and keeps the sound on.
+        ads.showINTERS();
+        Host.Frame();
+        Assert.Equal(1, AudioListener.volume);
     }
 
     [Fact]

@@ -9,6 +9,8 @@ namespace MyAdmobAds
 		/// holds the id from the last RequestBanner, and show and hide act only on that banner.
 		/// </summary>
 		private int bannerId1;
+		// set when an interstitial has loaded, cleared when ShpwInter shows it.
+		private bool interLoaded;
 		void Start () {
 		
 		}
@@ -62,6 +64,7 @@ namespace MyAdmobAds
 		
 		public void HandleOnInterstitialLoaded() {
 			print("Interstitial ad content ready");
+			interLoaded = true;
 			
 			//No need to listen for those event any more.
 			UM_AdManager.OnInterstitialLoaded -= HandleOnInterstitialLoaded;
@@ -83,8 +86,10 @@ namespace MyAdmobAds
 		public void ShpwInter(){
 			UM_AdManager.ShowInterstitialAd ();
 			
-			// muted while the ad plays; HandleOnInterstitialClosed sets it back to 1.
-			AudioListener.volume = 0;
+			// muted only while a loaded ad plays; HandleOnInterstitialClosed sets it back to 1.
+			if (interLoaded)
+				AudioListener.volume = 0;
+			interLoaded = false;
 		}
 		public void RequestBanner(){
 			this.bannerId1  = UM_AdManager.CreateAdBanner(TextAnchor.UpperCenter, GADBannerSize.BANNER);

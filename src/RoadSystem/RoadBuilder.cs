@@ -272,9 +272,9 @@ namespace RoadSystem
 
         public void SendMap(string mapNum)
         {
-            // Only the player with ID 1 publishes the layout; every player, that one included,
-            // then waits for it and rebuilds it below.
-            if (PhotonNetwork.player.ID == 1)
+            // Only the master client publishes the layout; every player, that one included, then
+            // waits for it and rebuilds it below.
+            if (PhotonNetwork.isMasterClient)
             {
                 if (bs == null)
                 {
