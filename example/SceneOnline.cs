@@ -1,6 +1,7 @@
 // Scene "Online" lobby part (OnlineMenu, room list, network object, weather) and the cars' online extras.
 using System.Linq;
 using System.Reflection;
+using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -97,13 +98,13 @@ public static partial class Scenes
         var rcc = other.GetComponent<RCCCarControllerV2>();
         rcc.canControl = false;
         other.transform.Find("PlayerMe").GetComponent<RootMotion.Demos.UserControlThirdPerson>().enabled = false;
-        rcc.WheelsDeta = JsonConvertx.SerializeObject(new DecalSaveLoad.Wheelserialization
+        rcc.WheelsDeta = JsonConvert.SerializeObject(new DecalSaveLoad.Wheelserialization
         {
             SwapWheelsFrontRear = new Vector2(-0.9f, -1), FrontRearWheelWidth = new Vector2(225, 275), FrontRearrimsize = new Vector2(18, 19),
             FrontRearprofile = new Vector2(40, 35), FrontRearWheelCollider = new Vector2(0.34f, 0.36f), WheelAndDiskTixture = new Vector2(3, 2),
             RimNunAndCamber = new Vector2(4, 7), RimColor = "#FF0000", GlassColor = "#00FF00", WheelCamber = 5, WheelsType = 2, WheelsSmokeColor = 3
         });
-        rcc.DecalsDeta = JsonConvertx.SerializeObject(new[] {
+        rcc.DecalsDeta = JsonConvert.SerializeObject(new[] {
             new DecalSaveLoad.Decalsserialization(new Vector3(0, 1, 1), Quaternion.identity, Vector3.one, "#FFFF00", 5),
             new DecalSaveLoad.Decalsserialization(new Vector3(0.5f, 1, -1), Quaternion.Euler(0, 90, 0), new Vector3(2, 2, 2), "#0000FF", 2) });
         Off(other);

@@ -45,7 +45,7 @@ public class LevelsManG : MonoBehaviour
 
         // Reading an unset key gives an empty string, and the null check below covers a null
         // result.
-        MyMapsD = JsonConvertx.DeserializeObject<Dictionary<string, List<SerializeMap>>>(PlayerPrefs.GetString("Testmapx"));
+        MyMapsD = JsonConvert.DeserializeObject<Dictionary<string, List<SerializeMap>>>(PlayerPrefs.GetString("Testmapx"));
 
        
          if (MyMapsD != null)
@@ -90,7 +90,7 @@ public class LevelsManG : MonoBehaviour
     {
         MyMapsD.Remove(key);
         Debug.Log("Map of key : " + key + "   DELETED");
-        string shemaJSON = JsonConvertx.SerializeObject(MyMapsD);
+        string shemaJSON = JsonConvert.SerializeObject(MyMapsD);
         PlayerPrefs.SetString("Testmapx", shemaJSON);
         LoadMaps();
     }

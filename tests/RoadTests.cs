@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Newtonsoft.Json;
 using RoadSystem;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -39,7 +40,7 @@ public class RoadTests
     }
 
     static Dictionary<string, List<SerializeMap>> Saved() =>
-        JsonConvertx.DeserializeObject<Dictionary<string, List<SerializeMap>>>(PlayerPrefs.GetString("Testmapx"));
+        JsonConvert.DeserializeObject<Dictionary<string, List<SerializeMap>>>(PlayerPrefs.GetString("Testmapx"));
 
     static string Scene() => SceneManager.GetActiveScene().name;
 
@@ -201,7 +202,7 @@ public class RoadTests
         Chained(rb);
         Assert.False(ui.undoButton.interactable);
         Cli.Run("set InputField text Road\nclick Save");
-        Assert.Equal(JsonConvertx.SerializeObject(Saved()["Road0"]), JsonConvertx.SerializeObject(Saved()["Road1"]));
+        Assert.Equal(JsonConvert.SerializeObject(Saved()["Road0"]), JsonConvert.SerializeObject(Saved()["Road1"]));
         // The last block is selected: Delete removes it and Undo brings it back.
         Cli.Run("click Delete");
         Assert.Equal("Start_Road-block Road_Curve", Names(rb));

@@ -12,13 +12,13 @@ namespace DecalSaveLoad
     {
         public void serializeDecalS(string CarName, List<Decalsserialization> DecalsList)
         {
-            string json = JsonConvertx.SerializeObject(DecalsList);
+            string json = JsonConvert.SerializeObject(DecalsList);
             PlayerPrefs.SetString(CarName, json);
             print(json);
         }
         public void serializeWheels(string CarName, Wheelserialization Wheelserializ)
         {
-            string json = JsonConvertx.SerializeObject(Wheelserializ);
+            string json = JsonConvert.SerializeObject(Wheelserializ);
             PlayerPrefs.SetString(CarName, json);
             print(json);
         }
@@ -36,7 +36,7 @@ namespace DecalSaveLoad
             }
             if (CarName.Length > 100)
             {
-                Wheelserialization SavedDecals = JsonConvertx.DeserializeObject<Wheelserialization>(CarName);
+                Wheelserialization SavedDecals = JsonConvert.DeserializeObject<Wheelserialization>(CarName);
                 return SavedDecals;
             }
             else
@@ -57,7 +57,7 @@ namespace DecalSaveLoad
             }
             if (CarName.Length > 10)
             {
-                List<Decalsserialization> SavedDecals = JsonConvertx.DeserializeObject<List<Decalsserialization>>(CarName);
+                List<Decalsserialization> SavedDecals = JsonConvert.DeserializeObject<List<Decalsserialization>>(CarName);
                 return SavedDecals;
             }
             else

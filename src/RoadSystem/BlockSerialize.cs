@@ -21,13 +21,13 @@ namespace RoadSystem
             if (DKey != 0)
             {
                 DicBlock.Clear();
-                DicBlock = JsonConvertx.DeserializeObject<Dictionary<string, List<SerializeMap>>>(PlayerPrefs.GetString("Testmapx"));
+                DicBlock = JsonConvert.DeserializeObject<Dictionary<string, List<SerializeMap>>>(PlayerPrefs.GetString("Testmapx"));
             }
             // Dictionary.Add throws if this composed key is already present.
             DicBlock.Add(mName + DKey.ToString(), map);
             // Incremented after use, so suffixes start at 0.
             ++DKey;
-            string ob = JsonConvertx.SerializeObject(DicBlock);
+            string ob = JsonConvert.SerializeObject(DicBlock);
             PlayerPrefs.SetString("Testmapx", ob);
             PlayerPrefs.SetInt("D_Key", DKey);
 
@@ -38,7 +38,7 @@ namespace RoadSystem
 
         public string SerializeMapOnline(List<SerializeMap> map)
         { 
-            string ob = JsonConvertx.SerializeObject(map);
+            string ob = JsonConvert.SerializeObject(map);
             return ob;
         }
 
@@ -47,7 +47,7 @@ namespace RoadSystem
         /// </summary>
         public List<SerializeMap> LoadMapOnline(string key )
         {
-            List<SerializeMap> dic = JsonConvertx.DeserializeObject<List<SerializeMap>>(key);
+            List<SerializeMap> dic = JsonConvert.DeserializeObject<List<SerializeMap>>(key);
             return dic;
         }
 
@@ -59,7 +59,7 @@ namespace RoadSystem
         {
             Dictionary<string, List<SerializeMap>> DicBlock = new Dictionary<string, List<SerializeMap>>();
 
-            DicBlock = JsonConvertx.DeserializeObject<Dictionary<string, List<SerializeMap>>>(PlayerPrefs.GetString("Testmapx"));
+            DicBlock = JsonConvert.DeserializeObject<Dictionary<string, List<SerializeMap>>>(PlayerPrefs.GetString("Testmapx"));
            
             return DicBlock[MapNum];
 
@@ -68,7 +68,7 @@ namespace RoadSystem
         {
             Dictionary<string, List<SerializeMap>> DicBlock = new Dictionary<string, List<SerializeMap>>();
 
-            DicBlock = JsonConvertx.DeserializeObject<Dictionary<string, List<SerializeMap>>>(PlayerPrefs.GetString("Testmapx"));
+            DicBlock = JsonConvert.DeserializeObject<Dictionary<string, List<SerializeMap>>>(PlayerPrefs.GetString("Testmapx"));
             
             return DicBlock[MapNum];
         }

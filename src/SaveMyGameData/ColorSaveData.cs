@@ -39,7 +39,7 @@ namespace SaveMyGameData
             Values.Add("frontBump", frontBump);
             Values.Add("rearBump", rearBump);
 
-            string json = JsonConvertx.SerializeObject(Values);
+            string json = JsonConvert.SerializeObject(Values);
             PlayerPrefs.SetString(carName, json);
             Debug.Log(json);
         }
@@ -65,7 +65,7 @@ namespace SaveMyGameData
                     return null;
                 }
             }
-            MySaveColor Sys = JsonConvertx.DeserializeObject<MySaveColor>(MyxC);
+            MySaveColor Sys = JsonConvert.DeserializeObject<MySaveColor>(MyxC);
             return Sys;
         }
         /// <summary>
@@ -73,7 +73,7 @@ namespace SaveMyGameData
         /// </summary>
         public void CarSaveText(string CarName, SaveTexting saveTexting)
         {
-            string json = JsonConvertx.SerializeObject(saveTexting);
+            string json = JsonConvert.SerializeObject(saveTexting);
             PlayerPrefs.SetString(CarName, json);
         }
         /// <summary>
@@ -98,7 +98,7 @@ namespace SaveMyGameData
                 }
             }
            
-            SaveTexting Sys = JsonConvertx.DeserializeObject<SaveTexting>(SavedText);
+            SaveTexting Sys = JsonConvert.DeserializeObject<SaveTexting>(SavedText);
             return Sys;
 
         }

@@ -1,6 +1,8 @@
 // Stand-in for Unity's math types (Vector2, Vector3, Quaternion, Matrix4x4, Mathf, Color, Rect).
+// Vectors and rotations go to JSON by their fields alone, as the saved decals and wheels hold them.
 using System;
 using System.Runtime.CompilerServices;
+using Newtonsoft.Json;
 
 namespace UnityEngine
 {
@@ -29,6 +31,7 @@ namespace UnityEngine
         public static float LerpAngle(float a, float b, float t) => a + DeltaAngle(a, b) * Clamp01(t);
     }
 
+    [JsonObject(MemberSerialization.Fields)]
     public struct Vector2
     {
         public float x, y;
@@ -45,6 +48,7 @@ namespace UnityEngine
         public override string ToString() => $"({x:F2}, {y:F2})";
     }
 
+    [JsonObject(MemberSerialization.Fields)]
     public struct Vector3
     {
         public float x, y, z;
@@ -102,6 +106,7 @@ namespace UnityEngine
         public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
     }
 
+    [JsonObject(MemberSerialization.Fields)]
     public struct Quaternion
     {
         public float x, y, z, w;
