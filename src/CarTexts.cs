@@ -67,7 +67,7 @@ public class CarTexts : MonoBehaviour {
 		WindowsColorInstance.color = Gcolor;
 		WindowsColorInstance.SetFloat ("_Glossiness", 1.0f);
 		CarDeta = GetComponent<ColorPickerTester> ();
-		MeshRenderer rend = CarDeta.CarWindwosBody.GetComponent <MeshRenderer>() as MeshRenderer;
+		MeshRenderer rend = CarDeta.CarWindwosBody.GetComponent <MeshRenderer>();
 		Material[] newMaterials = rend.materials;
 		foreach (Material mat in rend.materials) {
 			if (mat.name == "GeneralWindows (Instance)") {
@@ -351,7 +351,7 @@ public class CarTexts : MonoBehaviour {
 		// The save key is the car name plus "Wheels", so each car keeps its own wheel setup.
 		string str = GetComponent<ColorPickerTester> ().CarName + "Wheels";
 		// x holds the front rim number and y holds the rear rim number.
-		Wheelserialization.RimNunAndCamber = new Vector2 ((float)rimsManagers.rimNum ,(float)rimsManagers.RearrimNum);
+		Wheelserialization.RimNunAndCamber = new Vector2 (rimsManagers.rimNum, rimsManagers.RearrimNum);
 		Wheelserialization.WheelAndDiskTixture = new Vector2 (TireTextuerCount, DiskTextureCount);
 		Wheelserialization.RimColor = HexRGB.ColorToHex (RimMaterial.color);
 		Wheelserialization.GlassColor = HexRGB.ColorToHex (WindowsColorInstance.color);
@@ -364,7 +364,7 @@ public class CarTexts : MonoBehaviour {
 
 	}
 	public void DeserializWheels(){
-		DecalSaveLoad.Wheelserialization Wheelserialization = new DecalSaveLoad.Wheelserialization ();
+		DecalSaveLoad.Wheelserialization Wheelserialization;
 		string str = GetComponent<ColorPickerTester> ().CarName + "Wheels";
 		// First reads the local save under the car's key. In the "Online" scene a car owned by
 		// another player is loaded instead from the WheelsDeta string it carries, with the second
@@ -473,7 +473,7 @@ public class CarTexts : MonoBehaviour {
 		if (iSnextOrLoad) {
 			// Cycles through the textures. With 10 entries, index 8 becomes 9 and index 9 wraps to
 			// 0.
-			TireTextuerCount = (TireTextuerCount<TireTexture.Length - 1)?TireTextuerCount += 1:TireTextuerCount = 0;
+			TireTextuerCount = (TireTextuerCount<TireTexture.Length - 1)?TireTextuerCount + 1:0;
 			TireMaterial.mainTexture = Resources.Load (TireTexture [TireTextuerCount]) as Texture2D;
 		} 
 	}
@@ -491,7 +491,7 @@ public class CarTexts : MonoBehaviour {
 		}
 		if (iSnextOrLoad) {
 			// Cycles through the textures. With 8 entries, index 7 wraps to 0.
-			DiskTextureCount = (DiskTextureCount<DisksTexture.Length - 1)?DiskTextureCount += 1:DiskTextureCount = 0;
+			DiskTextureCount = (DiskTextureCount<DisksTexture.Length - 1)?DiskTextureCount + 1:0;
 			DiskMaterial.mainTexture = Resources.Load (DisksTexture [DiskTextureCount]) as Texture2D;print(DiskTextureCount);
 		} 
 	}
@@ -502,7 +502,7 @@ public class CarTexts : MonoBehaviour {
 
 			RimMesh.Clear ();
 			foreach (TireSizeC rimsx in TireSizex) {
-				rimsx.rim.GetComponent<MeshRenderer> ().material = RimMaterial as Material;
+				rimsx.rim.GetComponent<MeshRenderer> ().material = RimMaterial;
 				RimMesh.Add (rimsx.rim.GetComponent<MeshRenderer> ());
 			}
 		}

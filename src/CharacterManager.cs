@@ -124,7 +124,7 @@ public class CharacterManager : MonoBehaviour
 
             if (SceneManager.GetActiveScene().name == "Online")
             {
-                Vector3 fwd = CharacterController.transform.TransformDirection(Vector3.forward*1);
+                Vector3 fwd = CharacterController.transform.TransformDirection(Vector3.forward);
                 Debug.DrawRay(CharacterController.transform.position+Vector3.up, fwd, Color.red);
                 if (GetComponent<RCCCarControllerV2>().IsMinex)
                 {
@@ -337,7 +337,7 @@ public class CharacterManager : MonoBehaviour
     /// </summary>
     public int EnterExitRPC(int idx)
     {
-                Vector3 fwd = CharacterController.transform.TransformDirection(Vector3.forward * 1);
+                Vector3 fwd = CharacterController.transform.TransformDirection(Vector3.forward);
                 Debug.DrawRay(CharacterController.transform.position + Vector3.up, fwd, Color.red);
         Dest = Vector3.Distance(CharacterObj.transform.position, transform.position);
         if (InCar)

@@ -205,7 +205,7 @@ public class DecalCarManager : MonoBehaviour
                     DS.transform.localPosition = DecalsList[count].DecalPos;
                     DS.transform.localRotation = DecalsList[count].DecalRot;
                     DS.transform.localScale = DecalsList[count].DecalScale;
-                    DS.vertexColor = MenuDecalManagers.Hex2RGB(DecalsList[count].DecalColor.ToString());
+                    DS.vertexColor = MenuDecalManagers.Hex2RGB(DecalsList[count].DecalColor);
                     DS.uv1RectangleIndex = DecalsList[count].DecalImage;
                     DecalRunTime.UpdateProjector(DS);
 

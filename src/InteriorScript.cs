@@ -127,8 +127,6 @@ public class InteriorScript : MonoBehaviour
 
         Detaxmx = DetaChx;
 
-        DetaSerializ DetaC = new DetaSerializ();
-
         // If no slot is empty, nothing is seated but x has still advanced by the number of slots.
         foreach (DetaSerializ.DataRaw xmx in DetaChx.raw)
         {

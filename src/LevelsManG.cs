@@ -54,7 +54,7 @@ public class LevelsManG : MonoBehaviour
             {
 
                 // Instantiate the Buttons from prefab
-                GameObject go = Instantiate(LevelsButton) as GameObject;                // instantie levelButton
+                GameObject go = Instantiate(LevelsButton);                // instantie levelButton
                 go.transform.SetParent(LevelsParint.transform, false);          // Pin it to levelsParint
                 go.GetComponent<LevelsButtons>().MapNmae.text = ArabicFixer.Fix(pair.Key, false, false);          // change the name to key
                 go.GetComponent<LevelsButtons>().levelsManG = levelsManG;

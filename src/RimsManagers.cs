@@ -76,11 +76,11 @@ public class RimsManagers : MonoBehaviour {
 
             if (next)
             {
-                rimNum = rimNum < RimsResorces.Length - 1 ? rimNum += 1 : rimNum = 0;
+                rimNum = rimNum < RimsResorces.Length - 1 ? rimNum + 1 : 0;
             }
             else
             {
-                rimNum = rimNum > 0 ? rimNum -= 1 : RimsResorces.Length - 1;
+                rimNum = rimNum > 0 ? rimNum - 1 : RimsResorces.Length - 1;
 
             }
         }
@@ -89,11 +89,11 @@ public class RimsManagers : MonoBehaviour {
 
             if (next)
             {
-                RearrimNum = RearrimNum < RimsResorces.Length - 1 ? RearrimNum += 1 : RearrimNum = 0;
+                RearrimNum = RearrimNum < RimsResorces.Length - 1 ? RearrimNum + 1 : 0;
             }
             else
             {
-                RearrimNum = RearrimNum > 0 ? RearrimNum -= 1 : RimsResorces.Length - 1;
+                RearrimNum = RearrimNum > 0 ? RearrimNum - 1 : RimsResorces.Length - 1;
 
             }
         }

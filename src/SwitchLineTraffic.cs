@@ -26,8 +26,7 @@ public class SwitchLineTraffic : MonoBehaviour
             TrafficSys.manager = DesertTraffic;
             DesertTraffic.gameObject.SetActive(true);
             TrafficSys.gameObject.SetActive(true);
-            GameObject gameObject =
-                Instantiate(Resources.Load("NewMaps/Desert_Level")) as GameObject;
+            Instantiate(Resources.Load("NewMaps/Desert_Level"));
             Destroy(BigCity.gameObject);
             Destroy(CityTraffic.gameObject);
             Destroy(EndLissMap);
@@ -42,8 +41,7 @@ public class SwitchLineTraffic : MonoBehaviour
             TrafficSys.gameObject.SetActive(true);
             Destroy(DesertTraffic.gameObject);
             Destroy(BigCity.gameObject);
-            GameObject gameObject2 =
-                Instantiate(Resources.Load("NewMaps/CityPrefap")) as GameObject;
+            Instantiate(Resources.Load("NewMaps/CityPrefap"));
             Destroy(EndLissMap);
             Resources.UnloadUnusedAssets();
             return;
@@ -56,8 +54,7 @@ public class SwitchLineTraffic : MonoBehaviour
             TrafficSys.gameObject.SetActive(true);
             Destroy(DesertTraffic.gameObject);
             Destroy(CityTraffic.gameObject);
-            GameObject gameObject3 = 
-                Instantiate(Resources.Load("NewMaps/New_City_Update_071")) as GameObject;
+            Instantiate(Resources.Load("NewMaps/New_City_Update_071"));
             Destroy(EndLissMap);
             Resources.UnloadUnusedAssets();
             return;
@@ -70,8 +67,7 @@ public class SwitchLineTraffic : MonoBehaviour
             TrafficSys.gameObject.SetActive(true);
             Destroy(DesertTraffic.gameObject);
             Destroy(CityTraffic.gameObject);
-            GameObject gameObject4 =
-                Instantiate(Resources.Load("NewMaps/thaerStreet")) as GameObject;
+            Instantiate(Resources.Load("NewMaps/thaerStreet"));
             Destroy(EndLissMap);
             Resources.UnloadUnusedAssets();
             return;
@@ -87,8 +83,7 @@ public class SwitchLineTraffic : MonoBehaviour
             // Destroy waits until the end of the frame, so this method keeps running after its own
             // object is marked for removal.
             Destroy(gameObject);
-            GameObject gameObject5 = 
-                Instantiate(Resources.Load("NewMaps/waterfrontMap")) as GameObject;
+            Instantiate(Resources.Load("NewMaps/waterfrontMap"));
             Destroy(EndLissMap);
             Resources.UnloadUnusedAssets();
             return;
@@ -96,8 +91,7 @@ public class SwitchLineTraffic : MonoBehaviour
 
         if (num == 5)
         {
-            GameObject gameObject6 =
-                Instantiate(Resources.Load("NewMaps/CityPrefap")) as GameObject;
+            Instantiate(Resources.Load("NewMaps/CityPrefap"));
             Destroy(CityTraffic.gameObject);
             Destroy(DesertTraffic.gameObject);
             Destroy(TrafficSys.gameObject);
@@ -109,8 +103,7 @@ public class SwitchLineTraffic : MonoBehaviour
 
         if (num == 6)
         {
-            GameObject gameObject7 =
-                Instantiate(Resources.Load("NewMaps/Desert_Level")) as GameObject;
+            Instantiate(Resources.Load("NewMaps/Desert_Level"));
             Destroy(CityTraffic.gameObject);
             Destroy(DesertTraffic.gameObject);
             Destroy(TrafficSys.gameObject);
@@ -122,8 +115,7 @@ public class SwitchLineTraffic : MonoBehaviour
 
         if (num == 7)
         {
-            GameObject gameObject8 = 
-                Instantiate(Resources.Load("NewMaps/Desert_2")) as GameObject;
+            Instantiate(Resources.Load("NewMaps/Desert_2"));
             Destroy(CityTraffic.gameObject);
             Destroy(DesertTraffic.gameObject);
             Destroy(TrafficSys.gameObject);
@@ -135,8 +127,7 @@ public class SwitchLineTraffic : MonoBehaviour
 
         if (num == 8)
         {
-            GameObject gameObject9 =
-                Instantiate(Resources.Load("NewMaps/Nazla")) as GameObject;
+            Instantiate(Resources.Load("NewMaps/Nazla"));
             Destroy(CityTraffic.gameObject);
             Destroy(DesertTraffic.gameObject);
             Destroy(TrafficSys.gameObject);
@@ -148,8 +139,7 @@ public class SwitchLineTraffic : MonoBehaviour
 
         if (num == 9)
         {
-            GameObject gameObject10 = 
-                Instantiate(Resources.Load("NewMaps/EnvBack")) as GameObject;
+            Instantiate(Resources.Load("NewMaps/EnvBack"));
             Destroy(CityTraffic.gameObject);
             Destroy(DesertTraffic.gameObject);
             Destroy(TrafficSys.gameObject);
@@ -161,8 +151,7 @@ public class SwitchLineTraffic : MonoBehaviour
 
         if (num == 10)
         {
-            GameObject gameObject11 =
-                Instantiate(Resources.Load("NewMaps/tafger_final")) as GameObject;
+            Instantiate(Resources.Load("NewMaps/tafger_final"));
             Destroy(CityTraffic.gameObject);
             Destroy(DesertTraffic.gameObject);
             Destroy(TrafficSys.gameObject);
@@ -187,8 +176,7 @@ public class SwitchLineTraffic : MonoBehaviour
 
         if (num == 17)
         {
-            GameObject gameObject13 = 
-                Instantiate(Resources.Load("NewMaps/Circle_Road_Final")) as GameObject;
+            Instantiate(Resources.Load("NewMaps/Circle_Road_Final"));
             Destroy(CityTraffic.gameObject);
             Destroy(DesertTraffic.gameObject);
             Destroy(TrafficSys.gameObject);

@@ -89,7 +89,7 @@ public class TireSizeC : MonoBehaviour {
 
          //get the mesh and create a duplicate of it (not a link)
          
-            model1.GetComponent<MeshFilter>().sharedMesh = (Mesh)Instantiate(model1.GetComponent<MeshFilter>().sharedMesh);
+            model1.GetComponent<MeshFilter>().sharedMesh = Instantiate(model1.GetComponent<MeshFilter>().sharedMesh);
 
      
     }
@@ -101,7 +101,7 @@ public class TireSizeC : MonoBehaviour {
     
 
             // rimModel must be assigned before this runs.
-            rim = Instantiate(rimModel, Vector3.zero, Quaternion.identity) as GameObject;
+            rim = Instantiate(rimModel, Vector3.zero, Quaternion.identity);
             rim.name = "Rim";
             rim.transform.parent = transform;   //set rim as child of the wheel
                                                 //set local position and rotation of the rim
@@ -121,10 +121,10 @@ public class TireSizeC : MonoBehaviour {
         // so radius = 0.081 + 0.3175 = 0.3985.
         radiusOfTire = ProfileOfTire(width,profile * 3) + (diameterOfRim * 0.5f);   //calculate the radius of the tire
                                                                                                            //width and diam of the rim
-        rim.transform.localScale = new Vector3(((float)width * 1.0f) / 1000.0f / 0.315f, diameterOfRim, diameterOfRim);
+        rim.transform.localScale = new Vector3(width / 1000.0f / 0.315f, diameterOfRim, diameterOfRim);
 
         //width diam radius of the tire
-        model1.transform.localScale = new Vector3(((float) width * 1.0f) / 1000.0f / 0.315f, diameterOfRim, diameterOfRim);
+        model1.transform.localScale = new Vector3(width / 1000.0f / 0.315f, diameterOfRim, diameterOfRim);
 
 
 
@@ -137,8 +137,8 @@ public class TireSizeC : MonoBehaviour {
     }
 
 
-    public float DiameterOfRim(int inch){ return (float)(inch * 2.54f / 100.0f) * 1.0f; }
-    public float ProfileOfTire(float szerokosc, float profil){ return (float)((profil * (profil / 100.0f) * 1.0f / 10.0f) * 1.0f / 100.0f) * 1.0f; }
+    public float DiameterOfRim(int inch){ return inch * 2.54f / 100.0f; }
+    public float ProfileOfTire(float szerokosc, float profil){ return profil * (profil / 100.0f) / 10.0f / 100.0f; }
 
     /// <summary>
     /// Vertices 36 to 71 and 144 to 179, both ends included, are left as they are. Every other

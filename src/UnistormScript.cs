@@ -21,8 +21,7 @@ public class UnistormScript : MonoBehaviour {
         {
             // Other players' copies take the host's weather from the network manager, so
             // WeatherNumber must already hold the host's value when this Awake runs.
-            int CloudID= Netx.GetComponent<NetWearkManegar>().WeatherNumber;
-            SetCloud(CloudID);
+            SetCloud(Netx.GetComponent<NetWearkManegar>().WeatherNumber);
         }
     }
 	public string GetWeather(){

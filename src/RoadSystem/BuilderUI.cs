@@ -50,8 +50,7 @@ if (PlayerPrefs.GetString("MapLoad") != "0")// if they choose load a game from t
                     {
 
 
-                        string x = PlayerPrefs.GetString("MapLoad");
-                        Load(x);
+                        Load(PlayerPrefs.GetString("MapLoad"));
                     }
                 }
                 else
@@ -85,7 +84,7 @@ if (PlayerPrefs.GetString("MapLoad") != "0")// if they choose load a game from t
             Instance = this;
 
             // This waits until the client is in a room before it reads the player ID.
-            yield return new WaitUntil(() => { bool condition = true; return PhotonNetwork.inRoom == condition; });
+            yield return new WaitUntil(() => PhotonNetwork.inRoom);
 
 
 

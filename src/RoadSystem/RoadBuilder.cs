@@ -303,7 +303,7 @@ namespace RoadSystem
 
             // Suspends until some player has published the layout, so players who join later still
             // receive it from the room properties.
-            yield return new WaitUntil(() => PhotonNetwork.room.customProperties.ContainsKey("CM") == true);
+            yield return new WaitUntil(() => PhotonNetwork.room.customProperties.ContainsKey("CM"));
 
             if (PhotonNetwork.room.customProperties.ContainsKey("CM"))
             {
