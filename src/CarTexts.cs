@@ -22,7 +22,7 @@ public class CarTexts : MonoBehaviour {
 	public RimsManagers rimsManagers;
 	private string[] RimsResorces;
 	private int wheelPlace;
-	private DecalSaveLoad.DecalSaveData Wheelsserialization = new DecalSaveLoad.DecalSaveData();
+	private DecalSaveLoad.DecalSaveData WheelsSaveData = new DecalSaveLoad.DecalSaveData();
 	public List<GameObject> Wheels=new List<GameObject>();
 	public List<GameObject> WheelsColliders=new List<GameObject>();
 	public List<TireSizeC> TireSizex=new List<TireSizeC>();
@@ -127,9 +127,9 @@ public class CarTexts : MonoBehaviour {
 		Wheels.Add (rCCCarController.RearLeftWheelTransform.gameObject);
 		Wheels.Add (rCCCarController.RearRightWheelTransform.gameObject);
 
-		foreach (GameObject CreateWheelModles in Wheels) {
+		foreach (GameObject wheel in Wheels) {
 			GameObject Wchform= new GameObject ("wheelsch");
-			Wchform.transform.parent = CreateWheelModles.transform;
+			Wchform.transform.parent = wheel.transform;
 			Wchform.transform.localPosition = new Vector3 (0, 0, 0);
 			Wchform.transform.localRotation = new Quaternion (0, 0, 0, 0);
 			// Indices 1 and 3 are the right-side wheels. They get a turned rotation so the rim
@@ -200,22 +200,22 @@ public class CarTexts : MonoBehaviour {
 		DeserializWheels ();
 		if (Application.loadedLevelName != "1_gameUi") {
 			yield return new WaitForSeconds(1.0f);
-			foreach (GameObject whee in Wheels) {
+			foreach (GameObject wheel in Wheels) {
 				var WheelLOD = Instantiate (Resources.Load ("RedyRim/low_poly_wheel"), Vector3.zero, Quaternion.identity) as GameObject;
-				WheelLOD.transform.parent = whee.transform;
+				WheelLOD.transform.parent = wheel.transform;
 				WheelLOD.transform.localPosition = new Vector3 (0, 0, 0);
 				WheelLOD.transform.localRotation = new Quaternion (0, 0, 0, 0);
-				whee.AddComponent<LODGroup> ();
-				group = whee.GetComponent<LODGroup> ();
+				wheel.AddComponent<LODGroup> ();
+				group = wheel.GetComponent<LODGroup> ();
 				LOD[] lods = new LOD[2];
 				// These lookups depend on the exact child names "wheelsch" and
 				// "low_poly_wheel(Clone)".
-				meshx = whee.transform.Find ("wheelsch").gameObject.GetComponentsInChildren<Renderer> ();
+				meshx = wheel.transform.Find ("wheelsch").gameObject.GetComponentsInChildren<Renderer> ();
 				// LOD 0 is the full wheel and LOD 1 is the low-poly copy. Each threshold is a
 				// screen-height fraction below which that level stops drawing.
 				lods [0] = new LOD (0.003322259f, meshx);
 				meshxx = new Renderer[1];
-				meshxx [0] = whee.transform.Find ("low_poly_wheel(Clone)").gameObject.GetComponent<Renderer> ();
+				meshxx [0] = wheel.transform.Find ("low_poly_wheel(Clone)").gameObject.GetComponent<Renderer> ();
 				lods [1] = new LOD (0.001996008f, meshxx);
 				group.SetLODs (lods);
 				group.RecalculateBounds ();
@@ -360,7 +360,7 @@ public class CarTexts : MonoBehaviour {
 		Wheelserialization.WheelsSmokeColor = GetComponent <RCCCarControllerV2> ().SmokeColorNumber;
 		Wheelserialization.WheelCamber =GetComponent <RCCCarControllerV2> ().CamberValue;
 		Wheelserialization.CarInteriorNumber = CurrentInterior;
-		Wheelsserialization.serializeWheels (str, Wheelserialization);
+		WheelsSaveData.serializeWheels (str, Wheelserialization);
 
 	}
 	public void DeserializWheels(){
@@ -369,14 +369,14 @@ public class CarTexts : MonoBehaviour {
 		// First reads the local save under the car's key. In the "Online" scene a car owned by
 		// another player is loaded instead from the WheelsDeta string it carries, with the second
 		// argument set to true.
-		Wheelserialization = Wheelsserialization.DeserializeWheels (str,false);
+		Wheelserialization = WheelsSaveData.DeserializeWheels (str,false);
 
 		if (Application.loadedLevelName == "Online") {
 			if(GetComponent <PhotonView>().isMine){
-				Wheelserialization = Wheelsserialization.DeserializeWheels (str,false);
+				Wheelserialization = WheelsSaveData.DeserializeWheels (str,false);
 			}else{
 				str = GetComponent <RCCCarControllerV2> ().WheelsDeta;
-				Wheelserialization = Wheelsserialization.DeserializeWheels (str,true);
+				Wheelserialization = WheelsSaveData.DeserializeWheels (str,true);
 			}
 		}
 
@@ -449,7 +449,7 @@ public class CarTexts : MonoBehaviour {
 			GetComponent <RCCCarControllerV2> ().CamberWheelsValue(Wheelserialization.WheelCamber);
 			WheelsType = Wheelserialization.WheelsType;
 			if (SceneManager.GetActiveScene ().name == "1_gameUi") {
-				GetComponent <ColorPickerTester>().P2.SetDeffultWheelButton (Wheelserialization.WheelsType);
+				GetComponent <ColorPickerTester>().Garage.SetDeffultWheelButton (Wheelserialization.WheelsType);
 			}
 		}
 		// Leaves RimsManagers in "both axles" mode after loading, whether or not a save was found.
@@ -465,9 +465,9 @@ public class CarTexts : MonoBehaviour {
 		if (SlidTire.Count == 0|| SlidTire [0] == null || SlidTire [3] == null) {
 			SlidTire.Clear ();
 			TireMaterial.mainTexture = Resources.Load (TireTexture [TireTextuerCount]) as Texture2D;
-			foreach (TireSizeC SlidTiressx in TireSizex) {
-				SlidTiressx.model1.GetComponent<MeshRenderer> ().material = TireMaterial;
-				SlidTire.Add (SlidTiressx.model1.GetComponent<MeshRenderer> ());
+			foreach (TireSizeC tire in TireSizex) {
+				tire.model1.GetComponent<MeshRenderer> ().material = TireMaterial;
+				SlidTire.Add (tire.model1.GetComponent<MeshRenderer> ());
 			}
 		}
 		if (iSnextOrLoad) {
@@ -484,9 +484,9 @@ public class CarTexts : MonoBehaviour {
 
 			Disks.Clear ();
 			DiskMaterial.mainTexture = Resources.Load (DisksTexture [DiskTextureCount]) as Texture2D;
-			foreach (TireSizeC Dis in TireSizex) {
-				Dis.rim.transform.Find ("Disk").GetComponent<MeshRenderer> ().material = DiskMaterial;
-				Disks.Add (Dis.rim.transform.Find ("Disk").GetComponent<MeshRenderer> ());
+			foreach (TireSizeC tire in TireSizex) {
+				tire.rim.transform.Find ("Disk").GetComponent<MeshRenderer> ().material = DiskMaterial;
+				Disks.Add (tire.rim.transform.Find ("Disk").GetComponent<MeshRenderer> ());
 			}
 		}
 		if (iSnextOrLoad) {
@@ -501,9 +501,9 @@ public class CarTexts : MonoBehaviour {
 		if(RimMesh.Count == 0|| RimMesh [0] == null || RimMesh [3] == null){
 
 			RimMesh.Clear ();
-			foreach (TireSizeC rimsx in TireSizex) {
-				rimsx.rim.GetComponent<MeshRenderer> ().material = RimMaterial;
-				RimMesh.Add (rimsx.rim.GetComponent<MeshRenderer> ());
+			foreach (TireSizeC tire in TireSizex) {
+				tire.rim.GetComponent<MeshRenderer> ().material = RimMaterial;
+				RimMesh.Add (tire.rim.GetComponent<MeshRenderer> ());
 			}
 		}
 	}

@@ -20,7 +20,7 @@ public class ColorPickerTester : MonoBehaviour
     [HideInInspector]
     public HSVPicker decalPicker;
     [HideInInspector]
-    public MainMenuScript P2;
+    public MainMenuScript Garage;
 
     ColorSaveData ColorSave = new ColorSaveData();
 
@@ -34,17 +34,17 @@ public class ColorPickerTester : MonoBehaviour
         // In the garage the pickers live in the scene: the car hooks itself to them, replacing the previous car.
         if (SceneManager.GetActiveScene().name == "1_gameUi")
         {
-            P2 = Camera.main.GetComponent<MainMenuScript>();
-            decalPicker = P2.decalPicker;
-            HSVPicker picker = P2.CarColorPaker.GetComponent<HSVPicker>();
+            Garage = Camera.main.GetComponent<MainMenuScript>();
+            decalPicker = Garage.decalPicker;
+            HSVPicker picker = Garage.CarColorPaker.GetComponent<HSVPicker>();
             picker.onValueChanged.RemoveAllListeners();
             picker.onValueChanged.AddListener(Paint);
-            P2.GlassColorP.onValueChanged.RemoveAllListeners();
-            P2.GlassColorP.onValueChanged.AddListener(c => GetComponent<CarTexts>().WindowsColorInstance.color = c);
-            HSVPicker text = P2.TextWindowsPicker.GetComponent<HSVPicker>();
+            Garage.GlassColorP.onValueChanged.RemoveAllListeners();
+            Garage.GlassColorP.onValueChanged.AddListener(c => GetComponent<CarTexts>().WindowsColorInstance.color = c);
+            HSVPicker text = Garage.TextWindowsPicker.GetComponent<HSVPicker>();
             text.onValueChanged.RemoveAllListeners();
             text.onValueChanged.AddListener(c => GetComponent<CarTexts>().FrontText.color = GetComponent<CarTexts>().RearText.color = c);
-            HSVPicker rims = P2.RimsPaker.GetComponent<HSVPicker>();
+            HSVPicker rims = Garage.RimsPaker.GetComponent<HSVPicker>();
             rims.onValueChanged.RemoveAllListeners();
             rims.onValueChanged.AddListener(c => GetComponent<CarTexts>().RimMaterial.color = c);
         }
@@ -96,8 +96,8 @@ public class ColorPickerTester : MonoBehaviour
         RCCCarControllerV2 car = GetComponent<RCCCarControllerV2>();
         CarTexts texts = GetComponent<CarTexts>();
         DecalCarManager bumpers = GetComponent<DecalCarManager>();
-        GearIs = P2.GearToggle.isOn ? 1 : 0;
-        ColorSave.saveColore(CarName + "Color", BodyMat.color, texts.rimsManagers.rimNum, P2.DriftSlider.value, BodyMat.GetFloat("_Glossiness"),
+        GearIs = Garage.GearToggle.isOn ? 1 : 0;
+        ColorSave.saveColore(CarName + "Color", BodyMat.color, texts.rimsManagers.rimNum, Garage.DriftSlider.value, BodyMat.GetFloat("_Glossiness"),
             texts.RimMaterial.color, texts.RimMaterial.GetFloat("_Glossiness"), car.FrontLeftWheelCollider.suspensionDistance,
             car.RearLeftWheelCollider.suspensionDistance, GearIs, IsBalon, bumpers.FrontBumper, bumpers.RearBumper);
         texts.serializWheelsDeta();
@@ -143,10 +143,10 @@ public class ColorPickerTester : MonoBehaviour
             bumpers.LoadFrontBump(s.frontBump);
             bumpers.LoadRearBump(s.rearBump);
         }
-        if (P2)
+        if (Garage)
         {
-            P2.DriftSlider.value = s.Drifting;
-            P2.GearToggle.isOn = GearIs != 0;
+            Garage.DriftSlider.value = s.Drifting;
+            Garage.GearToggle.isOn = GearIs != 0;
         }
     }
 

@@ -20,8 +20,8 @@ public class DecalCarManager : MonoBehaviour
     private DecalSaveLoad.DecalSaveData DecalsSerilaize = new DecalSaveLoad.DecalSaveData();
     private List<Decalsserialization> DecalsList = new List<Decalsserialization>();
     int count;
-    bool des1 = true;
-    bool des2 = true;
+    bool frontBumperOn = true;
+    bool rearBumperOn = true;
     public bool IsDeBumber;
     
     private GameObject DecalObj;
@@ -72,10 +72,10 @@ public class DecalCarManager : MonoBehaviour
     /// </summary>
     public void DesableFT()
     {
-        if(des1)
+        if(frontBumperOn)
         {
             FT.SetActive(false);
-            des1 = false;
+            frontBumperOn = false;
             // The front text's grandparent object is hidden together with the bumper.
             GetComponent<CarTexts>().FrontCarCharAR.transform.parent.transform.parent.gameObject.SetActive(false);
             FrontBumper = 2;
@@ -83,7 +83,7 @@ public class DecalCarManager : MonoBehaviour
         else
         {
             FT.SetActive(true);
-            des1 = true;
+            frontBumperOn = true;
             GetComponent<CarTexts>().FrontCarCharAR.transform.parent.transform.parent.gameObject.SetActive(true);
             FrontBumper = 4;
         }
@@ -94,17 +94,17 @@ public class DecalCarManager : MonoBehaviour
     /// </summary>
     public void DesableRT()
     {
-        if (des2)
+        if (rearBumperOn)
         {
             RT.SetActive(false);
-            des2 = false;
+            rearBumperOn = false;
             GetComponent<CarTexts>().rearCarCharAR.transform.parent.transform.parent.gameObject.SetActive(false);
             RearBumper = 2;
         }
         else
         {
             RT.SetActive(true);
-            des2 = true;
+            rearBumperOn = true;
             GetComponent<CarTexts>().rearCarCharAR.transform.parent.transform.parent.gameObject.SetActive(true);
             RearBumper = 4;
         }
@@ -141,7 +141,7 @@ public class DecalCarManager : MonoBehaviour
             
             FT.SetActive(false);
             GetComponent<CarTexts>().FrontCarCharAR.transform.parent.transform.parent.gameObject.SetActive(false);
-            des1 = false;
+            frontBumperOn = false;
         }
         else if(bum == 4)
       {
@@ -158,7 +158,7 @@ public class DecalCarManager : MonoBehaviour
            
             RT.SetActive(false);
             GetComponent<CarTexts>().rearCarCharAR.transform.parent.transform.parent.gameObject.SetActive(false);
-            des2 = false;
+            rearBumperOn = false;
         }
         else if(bum == 4)
         {

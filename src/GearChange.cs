@@ -9,7 +9,7 @@ using UnityEngine.UI;
 public class GearChange : MonoBehaviour
 {
     RCCCarControllerV2 Mycar;
-    ColorPickerTester Mycar1;
+    ColorPickerTester CarDeta;
     public GameObject gearMenu;
 	public Text GearText;
     public GearChange()
@@ -22,9 +22,9 @@ public class GearChange : MonoBehaviour
         // Waits one second, presumably so the spawned car instance exists before it is read.
         yield return new WaitForSeconds(1);
         Mycar = GetComponent<RCCCarChange>().instance.GetComponent<RCCCarControllerV2>();
-        Mycar1 = GetComponent<RCCCarChange>().instance.GetComponent<ColorPickerTester>();
+        CarDeta = GetComponent<RCCCarChange>().instance.GetComponent<ColorPickerTester>();
         // A GearIs value of 0 hides the gear menu; any other value shows it.
-        if (Mycar1.GearIs == 0)
+        if (CarDeta.GearIs == 0)
         {
             gearMenu.SetActive(false);
         }

@@ -30,7 +30,7 @@ public class InteriorScript : MonoBehaviour
     public Transform DriverPos;
 
     public DetaSerializ DetaCh;
-    DetaSerializ Detaxmx;
+    DetaSerializ PassengerSeats;
     void Update()
     {
         // Nothing happens until an IK rig has been assigned.
@@ -125,41 +125,41 @@ public class InteriorScript : MonoBehaviour
     public void SetPlayerDown(FullBodyBipedIK IK, DetaSerializ DetaChx)
     {
 
-        Detaxmx = DetaChx;
+        PassengerSeats = DetaChx;
 
         // If no slot is empty, nothing is seated but x has still advanced by the number of slots.
-        foreach (DetaSerializ.DataRaw xmx in DetaChx.raw)
+        foreach (DetaSerializ.DataRaw seat in DetaChx.raw)
         {
             x++;
-            if (xmx.IsEmpty == true)
+            if (seat.IsEmpty == true)
             {
-                Debug.Log(xmx.PlayerPos.gameObject.name + "    xmxmxmxmxmxmxmxm");
+                Debug.Log(seat.PlayerPos.gameObject.name + "    xmxmxmxmxmxmxmxm");
                 // The rig's parent is reparented to the seat, and position sync is switched off so
                 // the seat controls where it is.
-                IK.gameObject.transform.parent.transform.parent = xmx.PlayerPos;
+                IK.gameObject.transform.parent.transform.parent = seat.PlayerPos;
                 IK.gameObject.transform.parent.GetComponent<CharacterInput>().SyncPos = false;
-                IK.solver.leftFootEffector.target = xmx.Leftleg;
+                IK.solver.leftFootEffector.target = seat.Leftleg;
 
-                IK.solver.leftFootEffector.position = xmx.Leftleg.position;
-                IK.solver.leftFootEffector.rotation = xmx.Leftleg.rotation;
+                IK.solver.leftFootEffector.position = seat.Leftleg.position;
+                IK.solver.leftFootEffector.rotation = seat.Leftleg.rotation;
                 IK.solver.leftFootEffector.positionWeight = 1f;
                 IK.solver.leftFootEffector.rotationWeight = 1f;
 
-                IK.solver.rightFootEffector.target = xmx.rightLeg;
-                IK.solver.rightFootEffector.position = xmx.rightLeg.position;
-                IK.solver.rightFootEffector.rotation = xmx.rightLeg.rotation;
+                IK.solver.rightFootEffector.target = seat.rightLeg;
+                IK.solver.rightFootEffector.position = seat.rightLeg.position;
+                IK.solver.rightFootEffector.rotation = seat.rightLeg.rotation;
                 IK.solver.rightFootEffector.positionWeight = 1f;
                 IK.solver.rightFootEffector.rotationWeight = 1f;
 
-                IK.solver.leftThighEffector.target = xmx.LeftThigh;
-                IK.solver.leftThighEffector.position = xmx.LeftThigh.position;
-                IK.solver.leftThighEffector.rotation = xmx.LeftThigh.rotation;
+                IK.solver.leftThighEffector.target = seat.LeftThigh;
+                IK.solver.leftThighEffector.position = seat.LeftThigh.position;
+                IK.solver.leftThighEffector.rotation = seat.LeftThigh.rotation;
                 IK.solver.leftThighEffector.positionWeight = 1f;
                 IK.solver.leftThighEffector.rotationWeight = 1f;
 
-                IK.solver.rightThighEffector.target = xmx.RightThigh;
-                IK.solver.rightThighEffector.position = xmx.RightThigh.position;
-                IK.solver.rightThighEffector.rotation = xmx.RightThigh.rotation;
+                IK.solver.rightThighEffector.target = seat.RightThigh;
+                IK.solver.rightThighEffector.position = seat.RightThigh.position;
+                IK.solver.rightThighEffector.rotation = seat.RightThigh.rotation;
                 IK.solver.rightThighEffector.positionWeight = 1f;
                 IK.solver.rightThighEffector.rotationWeight = 1f;
 
@@ -181,13 +181,13 @@ public class InteriorScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Frees the slot claimed by SetPlayerDown through Detaxmx and x, and must follow it; otherwise
+    /// Frees the slot claimed by SetPlayerDown through PassengerSeats and x, and must follow it; otherwise
     /// x is -1 and the index is out of range.
     /// </summary>
     public void SetPlayerUp(FullBodyBipedIK IK)
     {
         IK.gameObject.transform.parent.GetComponent<CharacterInput>().SyncPos = true;
-        Detaxmx.raw[x].IsEmpty = true;
+        PassengerSeats.raw[x].IsEmpty = true;
         x = -1;
         // Clearing the targets and weights gives the legs back to animation; the arm mapping
         // weights are left at 0.

@@ -18,8 +18,8 @@ public class ScrollRectItemsAdapterExample : MonoBehaviour
 	public NetWearkManegar xmx;
 	public RoomInfo[] RoomsList;
 	int capacity = 0;
-	string RN;
-	string RW;
+	string MapCode;
+	string WeatherCode;
 	private void Awake()
 	{
 		_Data = new List<SampleObjectModel>();
@@ -47,27 +47,27 @@ public class ScrollRectItemsAdapterExample : MonoBehaviour
 
 			if (RoomInfo.customProperties["M"] != null)
 			{
-				RN = RoomInfo.customProperties["M"].ToString();
+				MapCode = RoomInfo.customProperties["M"].ToString();
 			}
 			else
 			{
-				RN = "1";
+				MapCode = "1";
 			}
 
 			if (RoomInfo.customProperties["W"] != null)
 			{
-				RW = RoomInfo.customProperties["W"].ToString();
+				WeatherCode = RoomInfo.customProperties["W"].ToString();
 
 			}
 			else
 			{
 
-				RW = "1";
+				WeatherCode = "1";
 			}
 
 
 			// Player count is shown as current over maximum, e.g. 3 of 8 players gives "3/8".
-			_Data.Add(new SampleObjectModel(RoomInfo.name, RoomInfo.playerCount + "/" + RoomInfo.maxPlayers, RN, RW));
+			_Data.Add(new SampleObjectModel(RoomInfo.name, RoomInfo.playerCount + "/" + RoomInfo.maxPlayers, MapCode, WeatherCode));
 			capacity++;
 		}
 		// Capacity equals Count here, which releases spare slots left over from a longer earlier
@@ -96,27 +96,27 @@ public class ScrollRectItemsAdapterExample : MonoBehaviour
 
 				if (RoomInfo.customProperties["M"] != null)
 				{
-					RN = RoomInfo.customProperties["M"].ToString();
+					MapCode = RoomInfo.customProperties["M"].ToString();
 				}
 				else
 				{
-					RN = "1";
+					MapCode = "1";
 				}
 
 				if (RoomInfo.customProperties["W"] != null)
 				{
-					RW = RoomInfo.customProperties["W"].ToString();
+					WeatherCode = RoomInfo.customProperties["W"].ToString();
 
 				}
 				else
 				{
 
-					RW = "1";
+					WeatherCode = "1";
 				}
 
-				if (RN == Map)
+				if (MapCode == Map)
 				{
-					_Data.Add(new SampleObjectModel(RoomInfo.name, RoomInfo.playerCount + "/" + RoomInfo.maxPlayers, RN, RW));
+					_Data.Add(new SampleObjectModel(RoomInfo.name, RoomInfo.playerCount + "/" + RoomInfo.maxPlayers, MapCode, WeatherCode));
 					capacity++;
 				}
 			}
@@ -146,24 +146,24 @@ public class ScrollRectItemsAdapterExample : MonoBehaviour
 				{
 					if (RoomInfo.customProperties["M"] != null)
 					{
-						RN = RoomInfo.customProperties["M"].ToString();
+						MapCode = RoomInfo.customProperties["M"].ToString();
 					}
 					else
 					{
-						RN = "1";
+						MapCode = "1";
 					}
 
 					if (RoomInfo.customProperties["W"] != null)
 					{
-						RW = RoomInfo.customProperties["W"].ToString();
+						WeatherCode = RoomInfo.customProperties["W"].ToString();
 
 					}
 					else
 					{
 
-						RW = "1";
+						WeatherCode = "1";
 					}
-					_Data.Add(new SampleObjectModel(RoomInfo.name, RoomInfo.playerCount + "/" + RoomInfo.maxPlayers, RN, RW));
+					_Data.Add(new SampleObjectModel(RoomInfo.name, RoomInfo.playerCount + "/" + RoomInfo.maxPlayers, MapCode, WeatherCode));
 					capacity++;
 				}
 			
