@@ -33,7 +33,7 @@ public class DrivingTests
     [InlineData(7, "Desert_2", null)]
     [InlineData(16, null, null)]
     [InlineData(12, null, null)]
-    public void D1_MapAndTrafficByTrafficType(int type, string map, string traffic)
+    public void MapAndTrafficByTrafficType(int type, string map, string traffic)
     {
         City("pref TrafficType " + type, "frames 2");
         foreach (var m in new[] { "CityPrefap", "Desert_Level", "New_City_Update_071", "thaerStreet", "Desert_2" })
@@ -49,7 +49,7 @@ public class DrivingTests
     [InlineData("pref TatweefOrNot 1\npref SelectYourLevel 2", true, "c2", "c1")]
     [InlineData("", false, "v2", "v1")]
     [InlineData("pref SelectYourLevel 6", false, null, null)]
-    public void D1_DriftTrafficAndRoadTextures(string prefs, bool tatweef, string road, string ground)
+    public void DriftTrafficAndRoadTextures(string prefs, bool tatweef, string road, string ground)
     {
         City(prefs, "frames 2");
         Assert.Equal(tatweef, Go("TatweefTraffic") != null);
@@ -65,7 +65,7 @@ public class DrivingTests
     [InlineData(3, 10, 1.2f, 3, "نهار ماطر")]
     [InlineData(4, 14, 0.67f, 8, "نهار")]
     [InlineData(0, 12, 1f, 0, "نهار")]
-    public void D2_WeatherFromSavedCode(int code, int hour, float thickness, int forecast, string label)
+    public void WeatherFromSavedCode(int code, int hour, float thickness, int forecast, string label)
     {
         City("pref weather " + code);
         var w = Find<UniStormMobileWeatherSystem_C>();
@@ -76,7 +76,7 @@ public class DrivingTests
     static string CarName => Car.name;
 
     [Fact]
-    public void D3_CrashWithTrafficEndsTheRunOnceAndKeepsTheHigherBest()
+    public void CrashWithTrafficEndsTheRunOnceAndKeepsTheHigherBest()
     {
         City("pref TrafficType 3\npref BestScore 120", "frames 2\nset InGameScript_Ui TotalD.text 250");
         var ui = Find<InGameScript_Ui>();
@@ -100,7 +100,7 @@ public class DrivingTests
     [Theory]
     [InlineData("pref TrafficType 0")]
     [InlineData("pref TrafficType 3\npref IsfreeMode 1")]
-    public void D3_NoCrashCheckOutsideTheChallengeOrInFreeMode(string prefs)
+    public void NoCrashCheckOutsideTheChallengeOrInFreeMode(string prefs)
     {
         City(prefs, "frames 2");
         Assert.Null(Car.GetComponent<CollisionCar>());
@@ -110,7 +110,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void D4_PauseFreezesTimeAndSoundUntilResumed()
+    public void PauseFreezesTimeAndSoundUntilResumed()
     {
         City("", "click Pause");
         var ui = Find<InGameScript_Ui>();
@@ -128,7 +128,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void D5_GearMenuShownBySavedGearsAndGearsFromTheController()
+    public void GearMenuShownBySavedGearsAndGearsFromTheController()
     {
         City();
         Run("frames 60");
@@ -145,7 +145,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void D6_RadioPlaysTheNextTrackAndMutesTheMusic()
+    public void RadioPlaysTheNextTrackAndMutesTheMusic()
     {
         City();
         var src = Go("Music").GetComponent<AudioSource>();
@@ -164,7 +164,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void D7_CamerasFollowTheirTargets()
+    public void CamerasFollowTheirTargets()
     {
         City();
         var target = Go("FollowTarget").transform;
@@ -194,7 +194,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void D8_TimedObjectsActAfterTheirDelays()
+    public void TimedObjectsActAfterTheirDelays()
     {
         City("", "frames 44");
         Assert.False(Go("Fireworks"));
@@ -213,7 +213,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void D8_TrafficLeavesAtTheEndZoneAndTheStopSignFollowsTheFlag()
+    public void TrafficLeavesAtTheEndZoneAndTheStopSignFollowsTheFlag()
     {
         City("", "frames 2");
         var cars = GameObject.FindGameObjectsWithTag("TrafficCar");
@@ -231,7 +231,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void D9_GetOutWalkAndGetBackInWithinThreeUnits()
+    public void GetOutWalkAndGetBackInWithinThreeUnits()
     {
         City("", "frames 2");
         var car = Car.GetComponent<RCCCarControllerV2>();
@@ -257,7 +257,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void D9_InteriorViewPinsTheDriverAndGettingOutClearsIt()
+    public void InteriorViewPinsTheDriverAndGettingOutClearsIt()
     {
         City("", "frames 2\ncall RCCCamManager ChangeCamera\ncall RCCCamManager ChangeCamera\ncall RCCCamManager ChangeCamera");
         var inter = Car.GetComponent<CarTexts>().inter.GetComponent<InteriorScript>();

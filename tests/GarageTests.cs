@@ -20,7 +20,7 @@ public class GarageTests
     static void Run(string cmds) => Assert.DoesNotContain("error", Cli.Run(cmds));
 
     [Fact]
-    public void G1_CarsSpawnSwapAndWrap()
+    public void CarsSpawnSwapAndWrap()
     {
         Cli.Reset(null);
         Cli.Run("pref CurrntCar 74\nscene 1_gameUi");
@@ -41,7 +41,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void G2_MenusOpenAndCloseAfterTheirDelays()
+    public void MenusOpenAndCloseAfterTheirDelays()
     {
         Garage("pref Lang 1");
         Run("call MainMenuScript OpenOptionMenu 1");
@@ -57,7 +57,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void G3_OptionsGoToPrefs()
+    public void OptionsGoToPrefs()
     {
         Garage();
         Run("call MainMenuScript CityAndDesert 3\ncall MainMenuScript FreeModeOrNot 1\ncall MainMenuScript TatweefOrNot 1\ncall MainMenuScript SetWeathers 2");
@@ -65,7 +65,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void G4_SuspensionSlidersSetAxles()
+    public void SuspensionSlidersSetAxles()
     {
         Garage();
         Run("set MainMenuScript FrontSus.value 0.6\nset MainMenuScript RearSus.value 0.1");
@@ -74,7 +74,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void G5_G14_PickerPaintsBodyLightsAndWindowText()
+    public void PickerPaintsBodyLightsAndWindowText()
     {
         Garage();
         var c = Car<RCCCarControllerV2>();
@@ -94,7 +94,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void G6_G7_WindowAndPlateTexts()
+    public void WindowAndPlateTexts()
     {
         Garage();
         mm.FrontWindows.text = "سلام\nab";
@@ -108,7 +108,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void G8_G9_WheelTypeButtonsAndBalloonTires()
+    public void WheelTypeButtonsAndBalloonTires()
     {
         Garage();
         Run("click WheelType2");
@@ -121,7 +121,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void G10_BumpersToggleWithTheirPlates()
+    public void BumpersToggleWithTheirPlates()
     {
         Garage();
         Assert.True(mm.FrontBumber.activeSelf && mm.RearBumber.activeSelf);
@@ -135,7 +135,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void G11_TireSmokeColourAndOff()
+    public void TireSmokeColourAndOff()
     {
         Garage();
         Run("click Smoke3");
@@ -149,7 +149,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void G12_InteriorShownSteppedAndLeft()
+    public void InteriorShownSteppedAndLeft()
     {
         Garage();
         Run("call MainMenuScript CarInteriorCoustomize true");
@@ -167,7 +167,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void G13_WheelsRebuiltPerAxle()
+    public void WheelsRebuiltPerAxle()
     {
         Garage();
         var t = Car<CarTexts>();
@@ -199,7 +199,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void G10_G15_SavedCarLoadsBackOnANewSpawnBumperOnePress()
+    public void SavedCarLoadsBackOnANewSpawnBumperOnePress()
     {
         Garage();
         Run("call MainMenuScript CarEditorFun 1\ncall MainMenuScript CarEditorFun 2\nframes 10\ncall HSVPicker AssignHex #FF8000\nset MainMenuScript FrontSus.value 0.6\ncall MainMenuScript FronBumber 3\nclick Smoke4");
@@ -218,7 +218,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void G16_DecalsEditSaveAndLoad()
+    public void DecalsEditSaveAndLoad()
     {
         Garage("pref AB_Chevy_Caprice_14_WFLDecal [{\"DecalRot\":{\"w\":1},\"DecalScale\":{\"x\":1,\"y\":1,\"z\":1},\"DecalColor\":\"#FFFFFF\",\"DecalImage\":5}]");
         var p = Car<DecalCarManager>().DecalRunTime.a_Projector[0];

@@ -34,7 +34,7 @@ public class OnlineTests
     }
 
     [Fact]
-    public void O1_LobbyMenusPlayersWeatherAndConnection()
+    public void LobbyMenusPlayersWeatherAndConnection()
     {
         var om = Lobby("pref playerName Sam");
         Assert.Equal("Connecting", om.ConnectionState.text);
@@ -64,7 +64,7 @@ public class OnlineTests
     }
 
     [Fact]
-    public void O2_RoomsListedWithShapedNamesAndArabicLabels()
+    public void RoomsListedWithShapedNamesAndArabicLabels()
     {
         Lobby();
         Run("room علي 3 8 M=5 W=4\nroom Bob 1 4\ncall OnlineMenu OMenu 2\ncall ScrollRectItemsAdapterExample CreateListOfRooms");
@@ -76,7 +76,7 @@ public class OnlineTests
     }
 
     [Fact]
-    public void O2_MapFilterSearchAndEnglishLabelsReuseRows()
+    public void MapFilterSearchAndEnglishLabelsReuseRows()
     {
         Lobby("pref Lang 1");
         Run("room Ali 1 4 M=3 W=3\nroom ali 2 8 M=12 W=9\nroom Bare 1 2\ncall OnlineMenu OMenu 2\ncall ScrollRectItemsAdapterExample CreateListOfRooms");
@@ -96,7 +96,7 @@ public class OnlineTests
     }
 
     [Fact]
-    public void O3_RowJoinsItsRoomAndTheWorldTakesTheHostsWeather()
+    public void RowJoinsItsRoomAndTheWorldTakesTheHostsWeather()
     {
         Game("pref weather 4");
         Assert.Equal("Ali", PhotonNetwork.room.name);
@@ -107,7 +107,7 @@ public class OnlineTests
     }
 
     [Fact]
-    public void O3_NewRoomMadeByMeKeepsMapWeatherAndMySavedWeather()
+    public void NewRoomMadeByMeKeepsMapWeatherAndMySavedWeather()
     {
         Lobby("pref weather 4");
         Run("frames 1\ncall NetWearkManegar Loopy Mine 6 1\nclick Play");
@@ -117,7 +117,7 @@ public class OnlineTests
     }
 
     [Fact]
-    public void O4_DriverAndPassengerInAndOutAndPushedOutWhenOwnerLeaves()
+    public void DriverAndPassengerInAndOutAndPushedOutWhenOwnerLeaves()
     {
         var me = Game();
         var other = GameObject.Find("OtherCar");
@@ -153,7 +153,7 @@ public class OnlineTests
     }
 
     [Fact]
-    public void O4_FullCarOrNothingAheadKeepsMeOut()
+    public void FullCarOrNothingAheadKeepsMeOut()
     {
         var me = Game();
         var seats = GameObject.Find("OtherCar").GetComponent<CarTexts>().inter.GetComponent<InteriorScript>().DetaCh.raw;
@@ -166,7 +166,7 @@ public class OnlineTests
     }
 
     [Fact]
-    public void O5_RemoteCarReadsDecalsAndWheelsFromItsData()
+    public void RemoteCarReadsDecalsAndWheelsFromItsData()
     {
         var me = Game();
         var other = GameObject.Find("OtherCar");
